@@ -1,0 +1,148 @@
+using I2.Loc;
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class EnvironmentSelect : MonoBehaviour
+{
+	public string environment;
+
+	/// <summary>0-based index</summary>
+	public int environmentIndex;
+
+	private Locks locks;
+
+	public GUITexture[] lockGUITextures;
+
+	public GUITexture lockGameObject;
+
+	public UnlockAlertScript alertBox;
+
+	public NewMenuEnvironment menuEnvironment;
+
+	public bool acceptInput;
+
+	public BackButton backButton;
+
+	private bool alwaysTrue;
+
+	private float factor;
+
+	public EnvironmentSelect()
+	{
+		this.acceptInput = true;
+		this.alwaysTrue = true;
+		this.factor = 1;
+	}
+
+	public virtual void Setup()
+	{
+		locks = (Locks)GameObject.Find("Locks").GetComponent(typeof(Locks));
+		// factor is 10% of the average screen side. For example, 1920x1080 gives 150, so the lock
+		// is 120 px square.
+		factor = Screen.height + Screen.width;
+		factor /= 2;
+		factor *= 0.1f;
+		acceptInput = true;
+		if (Locks.IsEnvLocked(environmentIndex))
+		{
+			lockGameObject = GetLock();
+			// num is minus a sixth of the lock width. Subtracting it pushes the lock out past the
+			// tile's top-right corner.
+			float num = -lockGameObject.pixelInset.width / 6;
+			float num2 = GetComponent<GUITexture>().pixelInset.xMax - lockGameObject.pixelInset.width - num;
+			Rect pixelInset = lockGameObject.pixelInset;
+			pixelInset.x = num2;
+			lockGameObject.pixelInset = pixelInset;
+			float num3 = GetComponent<GUITexture>().pixelInset.yMax - lockGameObject.pixelInset.height - num;
+			pixelInset = lockGameObject.pixelInset;
+			pixelInset.y = num3;
+			lockGameObject.pixelInset = pixelInset;
+			// This rect replaces the x and y set just above. Position uses the template's size,
+			// and only then is the lock resized to factor * 0.8.
+			lockGameObject.pixelInset = new Rect(GetComponent<GUITexture>().pixelInset.xMax - lockGameObject.pixelInset.width - num, GetComponent<GUITexture>().pixelInset.yMax - lockGameObject.pixelInset.height - num, factor * 0.8f, factor * 0.8f);
+		}
+	}
+
+	/// <summary>
+	/// Forwards the same state to the back button.
+	/// </summary>
+	public virtual void SetAcceptInput(bool accept)
+	{
+		acceptInput = accept;
+		backButton.SetAcceptInput(accept);
+	}
+
+	public virtual void Update()
+	{
+		if (!acceptInput)
+		{
+			return;
+		}
+		Touch[] touches = Input.touches;
+		int num = 0;
+		int num2 = ((!(touches is System.Array)) ? touches.Length : ((System.Array)touches).Length);
+		while (num < num2)
+		{
+			Touch touch = touches[num];
+			if (touch.phase == TouchPhase.Ended && ((GUIElement)(GUITexture)((Component)this).GetComponent(typeof(GUITexture))).HitTest(touches[num].position))
+			{
+				if (!Locks.IsEnvLocked(environmentIndex))
+				{
+					// The choice is stored in both branches. A locked environment opens the unlock
+					// alert instead of loading, and disables menu buttons until OnAlertClose.
+					PlayerPrefs.SetString("optionenvironment", environment);
+					Application.LoadLevel("MenuPlaneSelect");
+				}
+				else
+				{
+					PlayerPrefs.SetString("optionenvironment", environment);
+					alertBox.environmentIndex = environmentIndex;
+					alertBox.environmentSelect = this;
+					alertBox.Setup();
+					alertBox.gameObject.SetActive(true);
+					menuEnvironment.enableButtons(false);
+				}
+			}
+			num++;
+		}
+	}
+
+	public virtual void ClearLock()
+	{
+		if ((bool)lockGameObject)
+		{
+			lockGameObject.enabled = false;
+		}
+	}
+
+	/// <summary>
+	/// Buttons always come back. The lock icon is hidden only if the environment became unlocked
+	/// while the alert was open.
+	/// </summary>
+	public virtual void OnAlertClose()
+	{
+		if (!Locks.IsEnvLocked(environmentIndex))
+		{
+			ClearLock();
+		}
+		menuEnvironment.enableButtons(true);
+	}
+
+	public virtual GUITexture GetLock()
+	{
+		GUITexture gUITexture = null;
+		// The lock status value indexes lockGUITextures, so every status needs an entry. The clone
+		// is placed at z 8 and activated, and the template's inset is copied onto it.
+		gUITexture = lockGUITextures[Locks.envLockStatus[environmentIndex]];
+		GUITexture gUITexture2 = (GUITexture)UnityEngine.Object.Instantiate(gUITexture, new Vector3((float)0, (float)0, (float)8), Quaternion.identity);
+		gUITexture2.gameObject.SetActive(true);
+		gUITexture2.pixelInset = gUITexture.pixelInset;
+		return gUITexture2;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

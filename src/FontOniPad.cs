@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class FontOniPad : MonoBehaviour
+{
+	public int fontSizeOnIpad;
+
+	public FontOniPad()
+	{
+		this.fontSizeOnIpad = 18;
+	}
+
+	public virtual void Awake()
+	{
+		// Only iPad changes the label size. Other devices keep the size set in the scene.
+		if (Locks.device == Device.iPad)
+		{
+			UILabel uILabel = (UILabel)((Component)this).GetComponent(typeof(UILabel));
+			uILabel.fontSize = fontSizeOnIpad;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

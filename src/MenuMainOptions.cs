@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MenuMainOptions : MonoBehaviour
+{
+    /// <summary>
+    /// Press is forwarded to this reference, so it must be assigned in the inspector or tapping
+    /// throws.
+    /// </summary>
+    public MenuMain menuMain;
+
+
+    public void Press()
+    {
+        menuMain.Options();
+    }
+
+
+    public void Main()
+    {
+    }
+    public MenuMainOptions()
+    {
+    }
+}
