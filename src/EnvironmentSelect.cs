@@ -19,7 +19,7 @@ public class EnvironmentSelect : MonoBehaviour
 
 	public UnlockAlertScript alertBox;
 
-	public NewMenuEnvironment menuEnvironment;
+	public MenuEnvironment menuEnvironment;
 
 	public bool acceptInput;
 

@@ -118,6 +118,7 @@ public class Game : MonoBehaviour
 
 	public virtual void touchedDown(string airport)
 	{
+		settings.helps.TouchedDown();
 	}
 
 	public virtual bool landed(string airport, Transform plane, int speed)

@@ -73,6 +73,7 @@ public class PlaneSelected : MonoBehaviour {
 		for (int i = 0; i < Input.touches.Length; i++) {
 			if(Input.touches[i].phase == TouchPhase.Ended && ((GUITexture) this.GetComponent(typeof (GUITexture))).HitTest(Input.touches[i].position)) {
 				if(!pack) {
+				Settings.planeName = Locks.planeNames[planeIndex];
 				// The rate alert takes priority over plane selection and is shown only once, since
 				// the flag is stored in both Locks and PlayerPrefs before the alert opens.
 				if(ShouldShowRateAlert(planeIndex)) {

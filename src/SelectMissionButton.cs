@@ -43,6 +43,7 @@ public class SelectMissionButton : MonoBehaviour
 				Game.destinationAirport		=	destinationAirport;
 				Game.missionReward			=	missionReward;
 				Settings.planeIndex			=	planeIndex;
+				Settings.planeName			=	Locks.planeNames[planeIndex];
 	
 				if(!Locks.IsLocked(planeIndex))
 				{	

@@ -607,6 +607,25 @@ public partial class Settings : MonoBehaviour
       	audioListener.enabled = true;
    	}
    	
+	/// <summary>
+	/// Hides the current camera and shows the next one, wrapping. StartMission calls it once per
+	/// camera, so each camera's scripts start once with the new plane. A camera inside the plane
+	/// is the cockpit view, which hides the plane's own parts.
+	/// </summary>
+	public virtual void ChangeCamera(bool startingMission)
+	{
+		HideCamera();
+		cameras[cameraIndex].gameObject.SetActive(false);
+		cameraIndex = (cameraIndex + 1) % cameras.Length;
+		cameras[cameraIndex].gameObject.SetActive(true);
+		ShowCamera();
+		bool cockpit = target != null && cameras[cameraIndex].transform.parent == target;
+		if (planeMovement && planeMovement.disableOnCockpitView)
+			planeMovement.disableOnCockpitView.enabled = !cockpit;
+		if (targetRendererParts)
+			targetRendererParts.gameObject.SetActive(!cockpit);
+	}
+
    	public virtual void HideCamera()
    	{
    		cameras[cameraIndex].enabled = false;

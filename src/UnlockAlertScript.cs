@@ -334,6 +334,7 @@ public class UnlockAlertScript: MonoBehaviour
                 locks.notificationListener = this.gameObject;
                 locks.notificationListener = this.gameObject;
                 ShowPurchaseWaiting();
+                locks.Purchase(lastSku = "plane" + planeIndex);
             }
             else if(alertButtonRestore.gameObject.activeSelf && alertButtonRestore.HitTest(touchToWorld))
             {
@@ -358,11 +359,13 @@ public class UnlockAlertScript: MonoBehaviour
                 }
                 locks.notificationListener = this.gameObject;
                 ShowPurchaseWaiting();
+                locks.Purchase(lastSku = "pack" + packIndex);
             }
             else if(alertButtonPurchaseEnvironment && alertButtonPurchaseEnvironment.gameObject.activeSelf && alertButtonPurchaseEnvironment.HitTest(touchToWorld))
             {
                 locks.notificationListener = this.gameObject;
                 ShowPurchaseWaiting();
+                locks.Purchase(lastSku = "env" + environmentIndex);
             }
         }
     }
