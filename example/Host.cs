@@ -65,15 +65,17 @@ public static class Host
     }
 
     /// <summary>Runs frames; a held finger stays on the screen. A level loaded in the last frame
-    /// gets one more, so that it has started when the command ends, as a player sees it.</summary>
+    /// gets one more, and so on, so that it has started when the command ends, as a player sees it.</summary>
     public static void Frames(int count)
     {
-        int loads = Player.loadCount;
-        for (int i = 0; i < count || (i == count && Player.loadCount != loads); i++)
+        bool loaded = false;
+        for (int i = 0; i < count || loaded; i++)
         {
+            int loads = Player.loadCount;
             Player.touches = held.HasValue ? new[] { held.Value } : new Touch[0];
             Player.Frame();
             if (held.HasValue) held = new Touch { position = held.Value.position, phase = TouchPhase.Stationary };
+            loaded = Player.loadCount != loads;
         }
         Player.touches = new Touch[0];
     }
@@ -178,7 +180,7 @@ public static class Host
                 case "throttle": SetThrottle(F(w[1])); break;
                 case "frames": Frames(int.Parse(w[1])); break;
                 case "seconds": Seconds(F(w[1])); break;
-                case "load": Player.LoadNow(w[1]); break;
+                case "load": Application.LoadLevel(w[1]); Frames(1); break;
                 case "show": foreach (var l in Show()) output.WriteLine(l); break;
                 case "prefs": foreach (var k in PlayerPrefs.Keys) output.WriteLine(k + "=" + PlayerPrefs.Describe(k)); break;
                 case "quit": return;

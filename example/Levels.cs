@@ -12,7 +12,7 @@ public static class Levels
     static GameObject Make(string name, Transform parent = null, bool active = true)
     {
         var go = new GameObject(name);
-        if (parent) go.transform.parent = parent;
+        if (parent) go.transform.SetParent(parent, false);
         if (!active) go.SetActive(false);
         return go;
     }
@@ -477,22 +477,27 @@ public static class Levels
         return box;
     }
 
-    /// <summary>Two airports facing each other 6000 apart along z: runways along z with their top at 0,
-    /// zones for landing, gear and auto land, and ground that crashes a plane.</summary>
+    /// <summary>Two airports 6000 apart along z, their runways along z with the top at 0, each
+    /// starting point facing the other airport; zones for landing, gear and auto land, and ground
+    /// that crashes a plane.</summary>
     static void BuildLocation(float x)
     {
         for (int n = 1; n <= 2; n++)
         {
             var airport = Make("Airport" + n);
             airport.transform.position = new Vector3(x, 0, n == 1 ? 0 : 6000);
-            airport.transform.rotation = Quaternion.Euler(0, n == 1 ? 0 : 180, 0);
             var a = airport.transform;
+            var heading = Quaternion.Euler(0, n == 1 ? 0 : 180, 0);
             var runway = Make("Runway" + n, a);
             Box(runway, new Vector3(0, -0.5f, 0), new Vector3(60, 1, 3000), "runway", false);
             runway.AddComponent<RunwayZfight>();
             Make("Runway" + n + "Lights", runway.transform, false);
-            Make("Airport" + n + "StartingPoint", a).transform.localPosition = new Vector3(0, 0.13f, -1200);
-            Make("Airport" + n + "FinishPoint", a).transform.localPosition = new Vector3(0, 0.13f, 0);
+            var start = Make("Airport" + n + "StartingPoint", a).transform;
+            start.localPosition = heading * new Vector3(0, 0.13f, -1200);
+            start.localRotation = heading;
+            var finish = Make("Airport" + n + "FinishPoint", a).transform;
+            finish.localPosition = new Vector3(0, 0.13f, 0);
+            finish.localRotation = heading;
             Make("Airport" + n + "SafeLandingZone", a);
             Box(Make("Airport" + n + "AutoLandZone", a), new Vector3(0, 300, 0), new Vector3(600, 600, 5000), "helps", true);
             Box(Make("Airport" + n + "LandingZone", a), new Vector3(0, 10, 0), new Vector3(80, 20, 3000), "airport", true);

@@ -58,7 +58,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static string loadedLevelName => Player.loadedLevel;
         public static void LoadLevel(string level) => Player.RequestLoad(level, false);
         public static void LoadLevelAdditive(string level) => Player.RequestLoad(level, true);
         public static void OpenURL(string url) => Player.Output("url", url);

@@ -148,6 +148,12 @@ namespace UnityEngine
             }
         }
 
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (worldPositionStays) parent = p;
+            else SetParentLocal(p);
+        }
+
         internal void SetParentLocal(Transform p)
         {
             parentTransform?.children.Remove(this);

@@ -27,6 +27,7 @@ namespace UnityEngine
         public static Func<string, Object> resourceLoader = p => null;
         public static Action<string, string> output = (kind, text) => Console.WriteLine(kind + ": " + text);
         public static Touch[] touches = new Touch[0];
+        /// <summary>The level last loaded, followed by the levels loaded into it since.</summary>
         public static string loadedLevel = "";
         public static int loadCount;
         public static string prefsFile;
@@ -254,6 +255,7 @@ namespace UnityEngine
                 Time.levelLoadTime = Time.time;
                 loadedLevel = level;
             }
+            else loadedLevel += " " + level;
             Output("load", level);
             loadCount++;
             var made = building = new List<GameObject>();
@@ -301,6 +303,16 @@ namespace UnityEngine
                     }
         }
 
+        /// <summary>Destroys that are due take effect after each loop over the scripts, as in Unity.</summary>
+        static void RunDestroys()
+        {
+            foreach (var d in destroys.Where(d => d.at <= Time.time).ToList())
+            {
+                destroys.Remove(d);
+                DestroyNow(d.obj);
+            }
+        }
+
         /// <summary>One frame: Start, FixedUpdate steps with physics, Update, coroutines, LateUpdate,
         /// camera and GUI calls, then destroys and level loads.</summary>
         public static void Frame()
@@ -310,7 +322,9 @@ namespace UnityEngine
             Time.realtimeSinceStartup += frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
+            RunDestroys();
             RunStarts();
+            RunDestroys();
             fixedAccumulator += Time.deltaTime;
             float frameDelta = Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
@@ -319,20 +333,19 @@ namespace UnityEngine
                 Time.deltaTime = Time.fixedDeltaTime;
                 Each("FixedUpdate");
                 Physics.Step();
+                RunDestroys();
             }
             Time.deltaTime = frameDelta;
             Each("Update");
+            RunDestroys();
             RunCoroutines();
             Each("LateUpdate");
+            RunDestroys();
             foreach (var cam in Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToList())
                 foreach (var b in Behaviours(cam.gameObject)) if (b.enabled) Invoke(b, "OnPreCull", null);
             guiDrawn.Clear();
             Each("OnGUI");
-            foreach (var d in destroys.Where(d => d.at <= Time.time).ToList())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.obj);
-            }
+            RunDestroys();
             while (loads.Count > 0)
             {
                 var (level, additive) = loads[0];
