@@ -46,8 +46,7 @@ public static class Host
     /// the stand-in begins again, the saved prefs are read, and the first level is built.</summary>
     public static void Boot(HostOptions o)
     {
-        foreach (var type in typeof(Locks).Assembly.GetTypes().Concat(typeof(Player).Assembly.GetTypes()))
-            if (type.TypeInitializer != null && !type.ContainsGenericParameters) type.TypeInitializer.Invoke(null, null);
+        RestoreStatics();
         held = null;
         output = o.output;
         Player.output = (kind, text) => output.WriteLine(kind + ": " + text);
@@ -63,6 +62,27 @@ public static class Host
         Player.LoadNow("Start");
         Frames(1);
     }
+
+    static Dictionary<FieldInfo, object> initialStatics;
+
+    /// <summary>Every static of the scripts and of the stand-in goes back to its value at the first
+    /// boot of this process: arrays as copies, collections empty again.</summary>
+    static void RestoreStatics()
+    {
+        if (initialStatics == null)
+            initialStatics = typeof(Locks).Assembly.GetTypes().Concat(typeof(Player).Assembly.GetTypes())
+                .Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly)
+                .ToDictionary(f => f, f => Copy(f.GetValue(null)));
+        else
+            foreach (var initial in initialStatics) initial.Key.SetValue(null, Copy(initial.Value));
+    }
+
+    static object Copy(object value) =>
+        value is System.Array array ? array.Clone()
+        : value is System.Collections.IEnumerable && !(value is string) ? Activator.CreateInstance(value.GetType())
+        : value;
 
     /// <summary>Runs frames; a held finger stays on the screen. A level loaded in the last frame
     /// gets one more, and so on, so that it has started when the command ends, as a player sees it.</summary>

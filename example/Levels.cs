@@ -37,12 +37,13 @@ public static class Levels
 
     static readonly System.Type[] fillable = { typeof(GUITexture), typeof(GUIText), typeof(UILabel), typeof(UITexture), typeof(UIWidget) };
 
-    /// <summary>Gives each empty public object or GUI field of the script a new child named after the field.</summary>
-    static void Fill(MonoBehaviour script)
+    /// <summary>Gives each empty public object or GUI field of the script, but those it never reads,
+    /// a new child named after the field.</summary>
+    static void Fill(MonoBehaviour script, params string[] unread)
     {
         foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (f.GetValue(script) is Object o && o) continue;
+            if ((f.GetValue(script) is Object o && o) || unread.Contains(f.Name)) continue;
             if (f.FieldType == typeof(GameObject)) f.SetValue(script, Make(f.Name, script.transform));
             else if (fillable.Contains(f.FieldType)) f.SetValue(script, Make(f.Name, script.transform).AddComponent(f.FieldType));
         }
@@ -195,8 +196,8 @@ public static class Levels
     {
         var menu = Add<MenuEnvironment>("MenuEnvironment");
         Fill(menu);
-        var alert = LegacyAlert();
         var back = Back("MainMenu");
+        var alert = LegacyAlert();
         var badges = Badges();
         GUITexture[] tiles = { menu.buttonDay, menu.buttonDusk, menu.buttonWind, menu.buttonFog, menu.buttonNight, menu.buttonStorm };
         for (int i = 0; i < tiles.Length; i++)
@@ -217,11 +218,12 @@ public static class Levels
     {
         var menu = Add<MenuPlaneSelect>("MenuPlaneSelect");
         menu.locks = Badges();
+        Fill(menu);
+        var back = Back("MenuEnvironment");
+        // The alert comes after the tiles, above them, so a touch that closes it is not also theirs.
         var alert = LegacyAlert();
         alert.menuPlaneSelect = menu;
         menu.alertBox = alert.gameObject;
-        Fill(menu);
-        var back = Back("MenuEnvironment");
         for (int i = 0; i < Locks.numPlanes + 3; i++)
         {
             bool pack = i >= Locks.numPlanes;
@@ -289,6 +291,7 @@ public static class Levels
     static void BuildGame()
     {
         var s = Add<Settings>("Settings");
+        s.takingScreenshot = false;
         var game = Add<Game>("Game");
         var helps = Add<Helps>("Helps");
         var pause = Add<Pause>("Pause");
@@ -421,7 +424,7 @@ public static class Levels
         helps.buttonMap = Add<GUITexture>("ButtonMap");
         helps.buttonMapFore = Add<GUITexture>("ButtonMapFore", helps.buttonMap.transform);
         game.hud = new[] { dials, s.joystick1.gameObject, s.joystick2.gameObject };
-        Fill(helps);
+        Fill(helps, "buttonYes", "buttonNo", "destination", "mapTerrain");
         foreach (var tip in new GameObject[] { helps.blankStopTip, helps.StopTip, helps.tipDirectionBlank, helps.missionFailed, helps.mapUI }) tip.SetActive(false);
         Fill(pause);
         Fill(s);
@@ -478,8 +481,8 @@ public static class Levels
     }
 
     /// <summary>Two airports 6000 apart along z, their runways along z with the top at 0, each
-    /// starting point facing the other airport; zones for landing, gear and auto land, and ground
-    /// that crashes a plane.</summary>
+    /// starting point facing the other airport; zones for landing, gear and auto land (on the
+    /// Ignore Raycast layer), and ground that crashes a plane.</summary>
     static void BuildLocation(float x)
     {
         for (int n = 1; n <= 2; n++)
@@ -501,7 +504,9 @@ public static class Levels
             Make("Airport" + n + "SafeLandingZone", a);
             Box(Make("Airport" + n + "AutoLandZone", a), new Vector3(0, 300, 0), new Vector3(600, 600, 5000), "helps", true);
             Box(Make("Airport" + n + "LandingZone", a), new Vector3(0, 10, 0), new Vector3(80, 20, 3000), "airport", true);
-            Box(Make("Airport" + n + "GearZone", a), new Vector3(0, 150, 0), new Vector3(200, 300, 3600), "gearcontroller", true);
+            // The gear zone covers the approach and the runway past the point where a plane from the
+            // starting point has lifted off; the two airports' zones do not meet.
+            Box(Make("Airport" + n + "GearZone", a), heading * new Vector3(0, 150, 1000), new Vector3(200, 300, 3000), "gearcontroller", true);
             Make("tipStop" + n).transform.position = airport.transform.position;
         }
         Box(Make("Ground"), new Vector3(x, -5.5f, 3000), new Vector3(100000, 10, 100000), "Untagged", false);

@@ -153,4 +153,12 @@ public class PlaneSelected : MonoBehaviour {
 	public virtual void OnAlertClose() {
 		selected = false;
 		}
+
+	/// <summary>
+	/// Answers the UnHighlight message sent before an alert opens: the tile drops its tint.
+	/// </summary>
+	public virtual void UnHighlight() {
+		selected = false;
+		GetComponent<GUITexture>().color = origColor;
+		}
 }
