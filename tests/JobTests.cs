@@ -181,6 +181,12 @@ public class JobTests
         Assert.Equal(11, Settings.planeIndex);
         Assert.Equal("P737(Clone)", Play.Settings.target.name);
         Play.NoErrors();
+
+        Play.Boot(new HostOptions { platform = RuntimePlatform.IPhonePlayer, width = 1136, height = 640, dpi = 326 });
+        Play.Tap("Play");
+        Play.Tap("buttonDay");
+        Assert.Equal(1136 * 0.07f, Play.Find<GUITexture>("buttonP737").pixelInset.width, 2);
+        Assert.False(Play.Active("unlockPassenger") || Play.Active("unlockCargo") || Play.Active("unlockMilitary"));
     }
 
     [Fact]
@@ -234,6 +240,16 @@ public class JobTests
         Assert.Equal("PURCHASE PACK 2", dialog.purchasePackLabel.text);
         Assert.Equal("PURCHASE ", Play.Find<UILabel>("Purchase").text);
         Assert.Equal("PURCHASE\nALL AIRCRAFT", dialog.purchaseFullGameLabel.text);
+        dialog.SetupPackText(0);
+        Assert.Equal("Passenger Plane Pack", dialog.title.text);
+        Assert.Equal("Purchase all ten aircraft of this pack.", dialog.description.text);
+        dialog.SetupEnvironmentText(1, "dusk");
+        Assert.Equal("Unlock Dusk", dialog.title.text);
+        Assert.Equal("Unlock dusk flights for 1,000 coins.", dialog.description.text);
+        Assert.True(dialog.unlockButton.isEnabled);
+        dialog.SetupLocationText(1, "loc2");
+        Assert.Equal("Unlock\nCoast", dialog.title.text);
+        Assert.False(dialog.unlockButton.isEnabled);
         Play.Tap("Purchase");
         Assert.False(Play.Active("PurchasePlaneAlert"));
         Assert.True(Locks.IsLocked(26));
@@ -300,8 +316,8 @@ public class JobTests
     [Fact]
     public void Job14_FlightClimbsTurnsAndInstrumentsFollow()
     {
-        Play.Boot();
-        Play.ToGame();
+        Play.Boot(("envunlocked1", 1));
+        Play.ToGame("buttonDusk");
         Play.Tap("StartMission");
         var plane = Play.Plane;
         Host.SetThrottle(1);
@@ -317,6 +333,9 @@ public class JobTests
         Host.SetStick(0, 0);
         Host.Seconds(2);
         Assert.True(plane.transform.position.y > height + 10);
+        Assert.True(Play.Find<Transform>("Runway" + Game.takeoffAirport).position.y > 0);
+        var flare = Play.Find<Transform>("DuskFlare");
+        Assert.Equal(0, Vector3.Distance(flare.position, Vector3.Lerp(plane.transform.position, flare.parent.position, 0.2f)), 0);
         Assert.NotEqual(180f, Play.Find<Transform>("AltitudeFast").localEulerAngles.z, 0);
         string distance = Play.Find<UILabel>("DistanceTablet").text;
         Assert.StartsWith("DISTANCE: ", distance);
@@ -440,6 +459,8 @@ public class JobTests
         Play.Tap("ButtonCamera");
         Assert.Equal(1, Play.Settings.cameraIndex);
         Assert.True(Play.Find<Camera>("WingCamera").enabled);
+        Host.Frames(2);
+        Assert.InRange(Vector3.Distance(Play.Find<Transform>("WingCamera").position, Play.Plane.transform.position), 1, 200);
         Assert.False(Play.Active("FollowCamera"));
         Play.Tap("ButtonCamera");
         Assert.Equal(0, Play.Settings.cameraIndex);
@@ -508,6 +529,11 @@ public class JobTests
         }
         Assert.True(flashed && faded);
         Assert.Equal("Close", s.target.GetComponent<AudioSource>().lastOneShot.name);
+        Assert.Equal(70, Named("Rain(Clone)")[0].transform.localPosition.y, 1);
+        var skyText = new GameObject("SkyboxName").AddComponent<GUIText>();
+        skyText.gameObject.AddComponent<SwitchSkybox>().settings = s;
+        Host.Frames(1);
+        Assert.Equal(RenderSettings.skybox.name, skyText.text);
 
         Play.Boot(("envunlocked2", 1));
         Play.ToGame("buttonWind");
@@ -515,6 +541,14 @@ public class JobTests
         Host.Seconds(3);
         Assert.True(Play.Settings.stormEffect.windy);
         Assert.NotEqual(0f, Play.Plane.transform.position.x, 1);
+
+        var day = RenderSettings.skybox;
+        var switcher = new GameObject("SkyboxSwitch").AddComponent<GUIText>();
+        switcher.gameObject.AddComponent<SwitchSkybox>().settings = Play.Settings;
+        Host.Frames(1);
+        Play.Tap("SkyboxSwitch");
+        Assert.NotEqual(day, RenderSettings.skybox);
+        Assert.Equal("Day(Clone)", RenderSettings.skybox.name);
 
         Play.Boot(("envunlocked3", 1));
         Play.ToGame("buttonFog");
@@ -595,9 +629,22 @@ public class JobTests
         Play.Tap("StartMission");
         Host.Seconds(1);
         Assert.StartsWith("qual=iOSHigh, fps=", Play.Find<UILabel>("FPS").text);
+        Play.Tap("ButtonPause");
+        Play.Tap("MainMenuButton");
+        Play.Tap("Play");
+        Assert.Equal(36, Play.Find<GUIText>("CoinLabel").fontSize);
+        Assert.Equal("42", Play.Find<GUIText>("CoinLabel").text);
 
         Play.Boot(Play.Phone);
-        Play.Tap("Play");
+        UnityEngine.Application.LoadLevel("MenuMission");
+        Host.Frames(1);
+        Play.Tap("Mission7");
+        var stretch = Play.Find<UIStretch>("UnlockPlaneAlert");
+        Assert.True(stretch.enabled);
+        Assert.Equal(0.8f, stretch.relativeSize.y);
+        Assert.Equal(64, Play.Find<UILabel>("Title").fontSize);
+        UnityEngine.Application.LoadLevel("MenuEnvironment");
+        Host.Frames(1);
         var back = Play.Find<HighlightButton>("BackButton");
         Host.Hold(back.GetComponent<GUITexture>().screenRect.x + 1, back.GetComponent<GUITexture>().screenRect.y + 1);
         Host.Frames(1);
@@ -617,6 +664,19 @@ public class JobTests
         Assert.True(select.missionSelectIsActive);
         Play.Tap("buttonSelectMission");
         Assert.False(select.selectMissionBackground.enabled);
+
+        var alert = new GameObject("Alert").AddComponent<Alert>();
+        foreach (var f in typeof(Alert).GetFields().Where(f => f.FieldType == typeof(GUITexture)))
+            f.SetValue(alert, new GameObject(f.Name).AddComponent<GUITexture>());
+        alert.alertRewardText = new GameObject("Reward").AddComponent<GUIText>();
+        alert.missionSuccess = true;
+        alert.Setup();
+        Assert.True(alert.missionSuccessBackground.enabled && alert.alertRewardText.enabled && !alert.autoLandBackground.enabled);
+        Assert.Equal((1280 - 520) / 2f, alert.missionSuccessBackground.pixelInset.x);
+        Assert.Equal(TextAnchor.MiddleLeft, alert.alertRewardText.anchor);
+        new GameObject("Altimeter").AddComponent<indicators2>().altitude = 90;
+        Host.Frames(1);
+        Assert.Contains(Player.guiDrawn, d => d.StartsWith("rotate 90 233 "));
     }
 
     [Fact]
