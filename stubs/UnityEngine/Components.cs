@@ -35,7 +35,6 @@ namespace UnityEngine
     {
         public Rect pixelInset;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Texture texture;
         public override Rect screenRect
         {
             get { Rect b = base.screenRect; return new Rect(b.x + pixelInset.x, b.y + pixelInset.y, pixelInset.width, pixelInset.height); }

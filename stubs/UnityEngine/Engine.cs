@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, levelLoadTime;
+        public static float time, deltaTime, realtimeSinceStartup, levelLoadTime;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
         public static int frameCount;
@@ -24,7 +24,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public enum KeyCode { None, Space, L, P }

@@ -162,7 +162,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
-        public int childCount => children.Count;
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
         public Transform FindChild(string n) => children.FirstOrDefault(c => c.name == n);
 
@@ -180,7 +179,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -265,8 +263,6 @@ namespace UnityEngine
             Player.Step(c);
             return c;
         }
-
-        public void StopAllCoroutines() => coroutines.Clear();
     }
 
     public static class Debug

@@ -318,7 +318,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = frameTime;
             Time.realtimeSinceStartup += frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
