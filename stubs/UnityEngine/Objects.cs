@@ -75,10 +75,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (value == activeSelfFlag) return;
-            bool was = activeInHierarchy;
-            activeSelfFlag = value;
-            Player.ActiveChanged(this, was);
+            if (value != activeSelfFlag) Player.SetActive(this, value);
         }
 
         public Component AddComponent(Type type)

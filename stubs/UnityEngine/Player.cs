@@ -60,19 +60,21 @@ namespace UnityEngine
         static IEnumerable<GameObject> Tree(GameObject go) =>
             new[] { go }.Concat(go.transform.children.SelectMany(c => Tree(c.gameObject)));
 
-        internal static void ActiveChanged(GameObject go, bool wasActive)
+        /// <summary>Objects that become active in the hierarchy wake and enable; those that stop being
+        /// active disable and lose their coroutines.</summary>
+        internal static void SetActive(GameObject go, bool value)
         {
+            var before = Tree(go).Where(g => g.activeInHierarchy).ToList();
+            go.activeSelfFlag = value;
             if (!Live(go)) return;
-            var tree = Tree(go).Where(g => g == go || g.activeSelf).ToList();
-            if (go.activeInHierarchy && !wasActive)
-                foreach (var g in tree.Where(g => g.activeInHierarchy)) foreach (var b in Behaviours(g)) Activate(b);
-            else if (!go.activeInHierarchy && wasActive)
-                foreach (var g in tree)
-                    foreach (var b in Behaviours(g))
-                    {
-                        if (b.enabled && b.awakened) Invoke(b, "OnDisable", null);
-                        b.coroutines.Clear();
-                    }
+            var after = Tree(go).Where(g => g.activeInHierarchy).ToList();
+            foreach (var g in after.Except(before)) foreach (var b in Behaviours(g)) Activate(b);
+            foreach (var g in before.Except(after))
+                foreach (var b in Behaviours(g))
+                {
+                    if (b.enabled && b.awakened) Invoke(b, "OnDisable", null);
+                    b.coroutines.Clear();
+                }
         }
 
         static List<MonoBehaviour> Behaviours(GameObject g) => g.components.OfType<MonoBehaviour>().ToList();
