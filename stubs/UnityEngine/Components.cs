@@ -195,8 +195,7 @@ namespace UnityEngine
         static IEnumerable<Collider> Colliders() =>
             Player.Objects.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
 
-        static bool Inside(Bounds b, Vector3 p) =>
-            Math.Abs(p.x - b.center.x) <= b.extents.x && Math.Abs(p.y - b.center.y) <= b.extents.y && Math.Abs(p.z - b.center.z) <= b.extents.z;
+        static bool Inside(Bounds b, Vector3 p) => Enumerable.Range(0, 3).All(a => Math.Abs(p[a] - b.center[a]) <= b.extents[a]);
 
         /// <summary>The nearest collider box the ray enters; boxes it starts inside and the Ignore Raycast layer are skipped.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
@@ -212,11 +211,9 @@ namespace UnityEngine
                 bool miss = false;
                 for (int a = 0; a < 3 && !miss; a++)
                 {
-                    float o = a == 0 ? origin.x : a == 1 ? origin.y : origin.z, v = a == 0 ? d.x : a == 1 ? d.y : d.z;
-                    float lo = (a == 0 ? b.center.x : a == 1 ? b.center.y : b.center.z) - (a == 0 ? b.extents.x : a == 1 ? b.extents.y : b.extents.z);
-                    float hi = lo + (a == 0 ? b.size.x : a == 1 ? b.size.y : b.size.z);
-                    if (Math.Abs(v) < 1e-9f) { miss = o < lo || o > hi; continue; }
-                    float t1 = (lo - o) / v, t2 = (hi - o) / v;
+                    float lo = b.center[a] - b.extents[a], hi = b.center[a] + b.extents[a];
+                    if (Math.Abs(d[a]) < 1e-9f) { miss = origin[a] < lo || origin[a] > hi; continue; }
+                    float t1 = (lo - origin[a]) / d[a], t2 = (hi - origin[a]) / d[a];
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                     miss = near > far;
@@ -230,8 +227,7 @@ namespace UnityEngine
             return hit.collider != null;
         }
 
-        static bool Overlap(Bounds a, Bounds b) =>
-            Math.Abs(a.center.x - b.center.x) <= a.extents.x + b.extents.x && Math.Abs(a.center.y - b.center.y) <= a.extents.y + b.extents.y && Math.Abs(a.center.z - b.center.z) <= a.extents.z + b.extents.z;
+        static bool Overlap(Bounds a, Bounds b) => Enumerable.Range(0, 3).All(i => Math.Abs(a.center[i] - b.center[i]) <= a.extents[i] + b.extents[i]);
 
         /// <summary>After each fixed step: a body's collider that starts or stops overlapping another, one of them a trigger.</summary>
         internal static void Step()
