@@ -104,6 +104,12 @@ public class JobTests
     {
         Play.Boot(("coins", 5000));
         Play.Tap("Play");
+        Play.Tap("buttonNight");
+        Play.Tap("alertButtonCancel");
+        Play.Tap("buttonNight");
+        Assert.True(Play.Active("alertButtonUnlock"));
+        Assert.Equal(5000, Locks.coins);
+        Play.Tap("alertButtonCancel");
         Play.Tap("buttonDusk");
         Play.Tap("alertButtonUnlock");
         Assert.Equal(4000, Locks.coins);
@@ -113,6 +119,12 @@ public class JobTests
         Assert.False(Play.Active("alertButtonUnlock"));
         Play.Tap("alertButtonCancel");
         Play.Tap("buttonDay");
+        Play.Tap("buttonOB17");
+        Play.Tap("alertButtonCancel");
+        Play.Tap("buttonMB52");
+        Assert.True(Play.Active("UnlockAlert"));
+        Assert.False(Play.Find<GUITexture>("restoreWaitingBackground").enabled);
+        Play.Tap("alertButtonCancel");
         Play.Tap("buttonOB17");
         Play.Tap("alertButtonUnlock");
         Assert.Equal(2000, Locks.coins);
@@ -288,6 +300,17 @@ public class JobTests
         Assert.True(Play.Active("MissionSelectUI"));
         Assert.False(Play.Active("pleaseWait"));
         Play.NoErrors();
+
+        object Render() => (RenderSettings.ambientLight, RenderSettings.ambientIntensity, RenderSettings.fog, RenderSettings.fogColor,
+            RenderSettings.fogStartDistance, RenderSettings.fogEndDistance, RenderSettings.fogMode);
+        Play.Tap("StartMission");
+        Play.Tap("ButtonPause");
+        Play.Tap("MainMenuButton");
+        Play.ToGame();
+        var dayAfterNight = Render();
+        Play.Boot();
+        Play.ToGame();
+        Assert.Equal(Render(), dayAfterNight);
     }
 
     [Fact]

@@ -81,11 +81,26 @@ namespace UnityEngine
 
     public static class RenderSettings
     {
-        public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1), fogColor = new Color(0.5f, 0.5f, 0.5f, 1);
-        public static float ambientIntensity = 1, fogStartDistance, fogEndDistance = 300;
+        public static Color ambientLight, fogColor;
+        public static float ambientIntensity, fogStartDistance, fogEndDistance;
         public static bool fog;
-        public static FogMode fogMode = FogMode.ExponentialSquared;
+        public static FogMode fogMode;
         public static Material skybox;
+
+        static RenderSettings() => Reset();
+
+        /// <summary>The settings a level starts from when it replaces the scene.</summary>
+        internal static void Reset()
+        {
+            ambientLight = new Color(0.2f, 0.2f, 0.2f, 1);
+            fogColor = new Color(0.5f, 0.5f, 0.5f, 1);
+            ambientIntensity = 1;
+            fogStartDistance = 0;
+            fogEndDistance = 300;
+            fog = false;
+            fogMode = FogMode.ExponentialSquared;
+            skybox = null;
+        }
     }
 
     /// <summary>In memory; Save writes every key to the host's prefs file, one "key TAB type TAB value" a line.</summary>

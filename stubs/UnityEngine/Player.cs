@@ -255,6 +255,7 @@ namespace UnityEngine
             {
                 foreach (var g in scene.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
                 Time.levelLoadTime = Time.time;
+                RenderSettings.Reset();
                 loadedLevel = level;
             }
             else loadedLevel += " " + level;
@@ -268,11 +269,14 @@ namespace UnityEngine
             foreach (var g in made.Where(g => !g.destroyed && g.activeInHierarchy)) foreach (var b in Behaviours(g)) Activate(b);
         }
 
+        static bool Runs(MonoBehaviour b) => b.started && b.enabled && b.gameObject.activeInHierarchy && !b.destroyed;
+
+        /// <summary>A pass reaches the scripts that run when it begins and still run at their turn: one
+        /// switched on during the pass waits for the next.</summary>
         static void Each(string message)
         {
-            foreach (var g in scene.ToList())
-                foreach (var b in Behaviours(g))
-                    if (b.started && b.enabled && g.activeInHierarchy && !b.destroyed) Invoke(b, message, null);
+            foreach (var b in scene.SelectMany(g => Behaviours(g)).Where(Runs).ToList())
+                if (Runs(b)) Invoke(b, message, null);
         }
 
         static void RunStarts()
