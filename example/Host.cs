@@ -12,6 +12,7 @@ using UnityEngine;
 public class HostOptions
 {
     public RuntimePlatform platform = RuntimePlatform.Android;
+    public SystemLanguage language = SystemLanguage.English;
     public int width = 1280, height = 800, seed;
     public float dpi = 160;
     public string prefsFile;
@@ -28,6 +29,7 @@ public class HostOptions
                 case "--platform": o.platform = v.ToLowerInvariant() == "ios" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android; break;
                 case "--screen": var wh = v.Split('x'); o.width = int.Parse(wh[0]); o.height = int.Parse(wh[1]); break;
                 case "--dpi": o.dpi = float.Parse(v, CultureInfo.InvariantCulture); break;
+                case "--language": o.language = Enum.Parse<SystemLanguage>(v, true); break;
                 case "--prefs": o.prefsFile = v; break;
                 case "--seed": o.seed = int.Parse(v); break;
                 default: throw new ArgumentException("unknown option " + args[i]);
@@ -49,12 +51,13 @@ public static class Host
         RestoreStatics();
         held = null;
         output = o.output;
-        Player.output = (kind, text) => output.WriteLine(kind + ": " + text);
+        Player.output = (kind, text) => output.WriteLine(kind + ": " + text?.Replace("\n", "\\n"));
         Player.levelBuilder = Levels.Build;
         Player.resourceLoader = Levels.Load;
         Player.prefsFile = o.prefsFile;
         PlayerPrefs.Load(o.prefsFile);
         Application.platform = o.platform;
+        Application.systemLanguage = o.language;
         Screen.width = o.width;
         Screen.height = o.height;
         Screen.dpi = o.dpi;
@@ -169,6 +172,7 @@ public static class Host
                 }
                 else if (c is GUIText text && text.enabled) lines.Add("text " + g.name + " " + Quote(text.text));
                 else if (c is UILabel label && label.enabled) lines.Add("text " + g.name + " " + Quote(label.text));
+                else if (c is Camera camera && camera.enabled) lines.Add("camera " + g.name);
             }
         var plane = Plane();
         if (plane)
@@ -202,6 +206,7 @@ public static class Host
                 case "seconds": Seconds(F(w[1])); break;
                 case "load": Application.LoadLevel(w[1]); Frames(1); break;
                 case "show": foreach (var l in Show()) output.WriteLine(l); break;
+                case "background": case "foreground": Player.ApplicationPause(w[0] == "background"); Frames(1); break;
                 case "prefs": foreach (var k in PlayerPrefs.Keys) output.WriteLine(k + "=" + PlayerPrefs.Describe(k)); break;
                 case "quit": return;
                 default: output.WriteLine("host: unknown command " + w[0]); break;

@@ -290,11 +290,12 @@ public static class Levels
 
     static void BuildGame()
     {
+        // Pause starts before Settings, which hides the pause button for the mission-select map.
+        var pause = Add<Pause>("Pause");
         var s = Add<Settings>("Settings");
         s.takingScreenshot = false;
         var game = Add<Game>("Game");
         var helps = Add<Helps>("Helps");
-        var pause = Add<Pause>("Pause");
         var storm = Add<StormEffect>("StormEffect");
         s.game = helps.game = pause.game = game;
         s.helps = helps;
@@ -345,9 +346,12 @@ public static class Levels
         s.skyboxCameras = new Camera[0];
         s.planeFollow = follow.gameObject;
         s.wingCamera = wing.gameObject;
+        // The water moves with the follow camera; the reflection camera rides above its plane.
         var water = Make("Water");
         water.AddComponent<FollowTransform>().targetTransform = follow.transform;
-        Add<Camera>("ReflectionCamera").gameObject.AddComponent<ObliqueNear>().plane = water.transform;
+        var reflection = Add<Camera>("ReflectionCamera", water.transform);
+        reflection.transform.localPosition = new Vector3(0, 10, 0);
+        reflection.gameObject.AddComponent<ObliqueNear>().plane = water.transform;
 
         // Instruments.
         var dials = Make("Dials");
@@ -382,6 +386,7 @@ public static class Levels
             if (outlined) s.missionScript2 = arrow.gameObject; else s.missionScript = arrow.gameObject;
         }
         Add<FPSScript>("FPS", Make("FPSReadout").transform).gameObject.AddComponent<UILabel>();
+        Add<GUIText>("SwitchSkybox").gameObject.AddComponent<SwitchSkybox>().settings = s;
 
         // Map, mission choice and the alerts the NGUI buttons answer.
         var map = Add<MapCamera>("Map", null, false);
@@ -393,8 +398,9 @@ public static class Levels
         s.missionSelectRewardLabel = Label("MissionReward", "", missionUI.transform);
         Click("ChangeMission", missionUI.transform, s, "ChangeMission");
         Click("StartMission", missionUI.transform, s, "StartMission");
-        helps.mapBackiPhone = Click("MapBack", null, helps, "HideMap").gameObject;
-        helps.mapBackiPad = Click("MapBackPad", null, helps, "HideMap").gameObject;
+        helps.mapUI = Make("mapUI", helps.transform, false);
+        helps.mapBackiPhone = Click("MapBack", helps.mapUI.transform, helps, "HideMap").gameObject;
+        helps.mapBackiPad = Click("MapBackPad", helps.mapUI.transform, helps, "HideMap").gameObject;
         helps.mapBackiPhone.SetActive(false);
         helps.mapBackiPad.SetActive(false);
         helps.autoLandAlert = Make("AutoLandAlert", null, false);
@@ -415,8 +421,11 @@ public static class Levels
         pause.pauseMenu = Make("PauseMenu", null, false);
         var resume = Click("Resume", pause.pauseMenu.transform, pause, "ResumePressed");
         pause.resumeButton = resume.gameObject.AddComponent<UIWidget>();
-        Click("MainMenuButton", pause.pauseMenu.transform, pause, "MainMenuPressed");
+        var mainMenu = Click("MainMenuButton", pause.pauseMenu.transform, pause, "MainMenuPressed");
         pause.buttonExitGame = Click("Exit", pause.pauseMenu.transform, pause, "ExitPressed").gameObject;
+        Label("ResumeLabel", "RESUME", resume.transform);
+        Label("MainMenuLabel", "MAIN MENU", mainMenu.transform);
+        Label("ExitLabel", "EXIT", pause.buttonExitGame.transform);
         game.missionSuccess = Make("MissionSuccess", null, false);
         game.rewardLabel = Label("RewardLabel", "", game.missionSuccess.transform);
         Click("SuccessOk", game.missionSuccess.transform, game, "GameDone");
@@ -425,7 +434,7 @@ public static class Levels
         helps.buttonMapFore = Add<GUITexture>("ButtonMapFore", helps.buttonMap.transform);
         game.hud = new[] { dials, s.joystick1.gameObject, s.joystick2.gameObject };
         Fill(helps, "buttonYes", "buttonNo", "destination", "mapTerrain");
-        foreach (var tip in new GameObject[] { helps.blankStopTip, helps.StopTip, helps.tipDirectionBlank, helps.missionFailed, helps.mapUI }) tip.SetActive(false);
+        foreach (var tip in new GameObject[] { helps.blankStopTip, helps.StopTip, helps.tipDirectionBlank, helps.missionFailed }) tip.SetActive(false);
         Fill(pause);
         Fill(s);
         s.pleaseWait.AddComponent<GUITexture>();

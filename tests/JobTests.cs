@@ -318,6 +318,7 @@ public class JobTests
     {
         Play.Boot(("envunlocked4", 1));
         Play.ToGame("buttonNight");
+        Assert.False(Play.Active("ButtonPause"));
         Play.Tap("ChangeMission");
         Assert.NotEqual(Game.takeoffAirport, Game.destinationAirport);
         Assert.Equal("Reward: 1,720 coins", Play.Find<UILabel>("MissionReward").text);
@@ -465,8 +466,9 @@ public class JobTests
         Assert.Equal(3f, Time.timeScale);
         Play.Tap("Button2x");
         Assert.Equal(1f, Time.timeScale);
-        Player.ApplicationPause(true);
+        Host.Run(new StringReader("background\nforeground"));
         Assert.True(Play.Find<Pause>("Pause").pauseIsActive);
+        Assert.Contains("text ResumeLabel \"RESUME\"", Host.Show());
         Play.Tap("Exit");
         Assert.Contains("log: Application.Quit", Play.Output);
         Play.Tap("MainMenuButton");
@@ -479,15 +481,17 @@ public class JobTests
         Play.Boot();
         Play.ToGame();
         Play.Tap("StartMission");
+        string[] Cameras() => Host.Show().Where(l => l.StartsWith("camera ")).ToArray();
+        Assert.Equal(new[] { "camera FollowCamera", "camera ReflectionCamera" }, Cameras());
         Play.Tap("ButtonCamera");
         Assert.Equal(1, Play.Settings.cameraIndex);
-        Assert.True(Play.Find<Camera>("WingCamera").enabled);
+        Assert.Equal(new[] { "camera WingCamera", "camera ReflectionCamera" }, Cameras());
         Host.Frames(2);
         Assert.InRange(Vector3.Distance(Play.Find<Transform>("WingCamera").position, Play.Plane.transform.position), 1, 200);
         Assert.False(Play.Active("FollowCamera"));
         Play.Tap("ButtonCamera");
         Assert.Equal(0, Play.Settings.cameraIndex);
-        Assert.False(Play.Active("WingCamera"));
+        Assert.Equal(new[] { "camera FollowCamera", "camera ReflectionCamera" }, Cameras());
         Play.NoErrors();
     }
 
@@ -503,6 +507,7 @@ public class JobTests
         Assert.False(Play.Active("tipAccelerator"));
         Assert.False(Play.Find<Camera>("FollowCamera").enabled);
         Play.Tap("MapBack");
+        Assert.False(Play.Active("MapBack"));
         Assert.False(Play.Active("Map"));
         Assert.True(Play.Active("Dials"));
         Assert.True(Play.Active("tipAccelerator"));
@@ -527,10 +532,22 @@ public class JobTests
         Assert.Equal("Slide the throttle up to roll down the runway.", Play.Find<UILabel>("TipText").text);
         Assert.False(Play.Active("tipAccelerator"));
 
+        Play.Boot(HostOptions.Parse(new[] { "--language", "French" }));
+        Play.ToGame();
+        Play.Tap("StartMission");
+        Assert.Equal("Slide the throttle up to roll down the runway.", Play.Find<UILabel>("TipText").text);
+        Assert.False(Play.Active("tipAccelerator"));
+
         Play.Boot(("tips_successfulLandings", 4));
         Play.ToGame();
-        Assert.False(Play.Active("tipAccelerator"));
+        Play.Tap("StartMission");
+        Assert.True(Play.Active("tipAccelerator"));
         Assert.Equal("off", PlayerPrefs.GetString("optionhelps"));
+        Play.Tap("ButtonPause");
+        Play.Tap("MainMenuButton");
+        Play.ToGame();
+        Play.Tap("StartMission");
+        Assert.False(Play.Active("tipAccelerator"));
     }
 
     [Fact]
@@ -540,6 +557,8 @@ public class JobTests
         Play.ToGame("buttonStorm");
         Play.TakeOff();
         var s = Play.Settings;
+        var skyName = Play.Find<GUIText>("SwitchSkybox");
+        Assert.Equal("Stormy(Clone)", skyName.text);
         Assert.Equal(12, Named("StormCloud(Clone)").Length);
         Assert.Equal("Mobile/Diffuse", Named("StormCloud(Clone)")[0].GetComponent<MeshRenderer>().material.shader.name);
         Assert.Equal(s.target, Named("Rain(Clone)")[0].transform.parent);
@@ -547,16 +566,12 @@ public class JobTests
         for (int i = 0; i < 30 * 60 && !flashed; i++)
         {
             Host.Frames(1);
-            flashed = RenderSettings.skybox == s.lightningSkybox && RenderSettings.ambientLight.r >= 0.75f;
+            flashed = RenderSettings.skybox == s.lightningSkybox && RenderSettings.ambientLight.r >= 0.75f && skyName.text == "Lightning(Clone)";
             faded |= Named("StormCloud(Clone)")[0].GetComponent<CS_Cloud>().Fading < 1;
         }
         Assert.True(flashed && faded);
         Assert.Equal("Close", s.target.GetComponent<AudioSource>().lastOneShot.name);
         Assert.Equal(70, Named("Rain(Clone)")[0].transform.localPosition.y, 1);
-        var skyText = new GameObject("SkyboxName").AddComponent<GUIText>();
-        skyText.gameObject.AddComponent<SwitchSkybox>().settings = s;
-        Host.Frames(1);
-        Assert.Equal(RenderSettings.skybox.name, skyText.text);
 
         Play.Boot(("envunlocked2", 1));
         Play.ToGame("buttonWind");
@@ -566,10 +581,7 @@ public class JobTests
         Assert.NotEqual(0f, Play.Plane.transform.position.x, 1);
 
         var day = RenderSettings.skybox;
-        var switcher = new GameObject("SkyboxSwitch").AddComponent<GUIText>();
-        switcher.gameObject.AddComponent<SwitchSkybox>().settings = Play.Settings;
-        Host.Frames(1);
-        Play.Tap("SkyboxSwitch");
+        Play.Tap("SwitchSkybox");
         Assert.NotEqual(day, RenderSettings.skybox);
         Assert.Equal("Day(Clone)", RenderSettings.skybox.name);
 
@@ -714,7 +726,9 @@ public class JobTests
         Assert.Equal(camera.eulerAngles.y + 90 - 360 * (camera.eulerAngles.y + 90 >= 360 ? 1 : 0), Play.Find<Transform>("Palm").eulerAngles.y, 1);
         Assert.True(Vector3.Dot(Play.Find<Transform>("Sign").forward, camera.forward) > 0.99f);
         Assert.Equal(camera.position.z, Play.Find<Transform>("Water").position.z, 1);
-        Assert.NotEqual(Matrix4x4.Perspective(60, 1.6f, 0.3f, 1000).m20, Play.Find<Camera>("ReflectionCamera").projectionMatrix.m20);
+        var projection = Play.Find<Camera>("ReflectionCamera").projectionMatrix;
+        Assert.NotEqual(Matrix4x4.Perspective(60, 1.6f, 0.3f, 1000), projection);
+        Assert.All(Enumerable.Range(0, 16), i => Assert.True(float.IsFinite(projection[i])));
         Assert.Equal(GameObject.Find("MapTerrain").transform.FindChild("MapTerrainModel"), Play.Settings.helps.mapTerrain.transform);
         Assert.False(Play.Active("RunwaysiOS"));
         Assert.True(Play.Active("RunwaysAndroid"));
@@ -746,7 +760,7 @@ public class JobTests
         for (int i = 0; i < 8; i++)
         {
             rows[i] = new GameObject("Row" + (i + 1)).AddComponent<GUITexture>();
-            rows[i].pixelInset = new Rect(0, i * 50, 400, 40);
+            rows[i].pixelInset = new Rect(1220, i * 50, 56, 40);
             rows[i].gameObject.AddComponent<HighlightButton>();
             var row = rows[i].gameObject.AddComponent<SelectMissionButton>();
             row.missionSelect = missions;
