@@ -735,7 +735,7 @@ public class Helps : MonoBehaviour {
 					HideAlert(false);
 					
 					
-					
+					tipDirectionBlankActive = false;
 					if(tipDirectionBlank && tipDirectionBlank.activeInHierarchy)
 						{
 						tipDirectionBlankActive = true;

@@ -16,10 +16,11 @@ public class SelectMission : MonoBehaviour
 	public GUIText	 missionSelect1Text;
 	public SelectMission(){}
 	/// <summary>
-	/// All mission list elements start visible, independent of missionSelectIsActive.
+	/// All mission list elements start visible, so the list starts open.
 	/// </summary>
 	public virtual void Start()
 	{
+		missionSelectIsActive = true;
 		buttonSelectMission.enabled = true;
 		selectMissionBackground.enabled=true;
 		selectMissionText.enabled = true;
@@ -70,6 +71,6 @@ public class SelectMission : MonoBehaviour
 		// 1080.
 		selectMissionText.pixelInset = new Rect(Screen.width*0.20f, Screen.height*0.8f, Screen.height*0.936f, Screen.height*0.08f*1.17f);
 		buttonSelectMission1a.pixelInset = new Rect(Screen.width*0.23f, Screen.height*0.7f, Screen.height*0.14f,Screen.height*0.07f);
-		buttonSelectMission1b.pixelInset = new Rect(Screen.width*0.35f, Screen.height*0.7f, Screen.height*0.7f,Screen.height*0.07f);
+		buttonSelectMission1b.pixelInset = new Rect(Screen.width*0.35f, Screen.height*0.7f, Screen.height*0.14f,Screen.height*0.07f);
 	}
 }

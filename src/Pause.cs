@@ -63,8 +63,12 @@ public class Pause : MonoBehaviour {
     public virtual void SwitchPlane ()
     {
         int planeIndex = Settings.planeIndex;
-        // Shows the 1x button, so a newly switched plane starts from the normal-speed state.
+        // Shows the 1x button and goes back to normal speed, so a newly switched plane starts
+        // from the normal-speed state.
         warpSpeedShowing = true;
+        timeScale = 1;
+        if (!pauseIsActive)
+            UnityEngine.Time.timeScale = timeScale;
         button1x.gameObject.SetActive (true);
         button2x.gameObject.SetActive (false);
         settings.helps.layoutAutoland ();

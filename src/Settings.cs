@@ -568,6 +568,8 @@ public partial class Settings : MonoBehaviour
 			{
 				int slot = pathLocsAt++;
 				pathLocs[slot] = target.transform.position;
+				if (!pathLocsCycled)
+					pathLocsCount++;
 				// pathLocs is a ring buffer: on reaching the end the write index wraps to 0 and
 				// pathLocsCount stops growing, staying at the buffer length.
 				if (pathLocsAt >= pathLocs.Length)
@@ -576,8 +578,6 @@ public partial class Settings : MonoBehaviour
 					pathLocsCycled = true;
 				}
 				
-				if (!pathLocsCycled)
-					pathLocsCount++;
 			}
 		}
    	}

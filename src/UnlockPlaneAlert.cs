@@ -65,9 +65,9 @@ public class UnlockPlaneAlert : MonoBehaviour
 
 	/// <summary>
 	/// The description depends on the lock type, the Amazon Underground flag and the plane index,
-	/// and the first matching branch wins. Indices 3 to 8 have their own terms. planeIndex indexes
-	/// planeCoinCost and planePack directly, so -1 reaches those arrays wherever the branches use
-	/// them.
+	/// and the first matching branch wins. Indices 3 to 8 have their own terms. planeIndex -1
+	/// stands for no particular plane: the generic purchase text, and the pack label is left as it
+	/// is.
 	/// </summary>
 	public void SetupPlaneText(int planeIndex)
 	{
@@ -211,9 +211,8 @@ public class UnlockPlaneAlert : MonoBehaviour
 		string labelCount = I2.Loc.LocalizationManager.GetTermTranslation("PurchasePlanePackWithNumber");
 		// planePack is indexed by plane and gives the pack number shown on the purchase pack
 		// button.
-		labelCount = string.Format(labelCount, Locks.planePack[planeIndex]);
-		if (purchasePackLabel != null)
-			purchasePackLabel.text = labelCount;
+		if (purchasePackLabel != null && planeIndex != -1)
+			purchasePackLabel.text = string.Format(labelCount, Locks.planePack[planeIndex]);
 		// Breaks the English button text over two lines. Translations that don't contain this
 		// exact phrase are left unchanged.
 		purchaseFullGameLabel.text = I2.Loc.LocalizationManager.GetTermTranslation("PurchaseFullGameButton").Replace("PURCHASE ALL AIRCRAFT", "PURCHASE\nALL AIRCRAFT");
@@ -247,14 +246,16 @@ public class UnlockPlaneAlert : MonoBehaviour
 	}
 
 	/// <summary>
-	/// envName must be lowercase for the matches below. With envIndex -1 the price stays null, but
-	/// envCoinCost is still indexed with it.
+	/// envName must be lowercase for the matches below. With envIndex -1 the price stays null and
+	/// the coin cost is read at index 0, which is free.
 	/// </summary>
 	public void SetupEnvironmentText(int envIndex, string envName)
 	{
 		string environmentPrice = null;
 		if (envIndex != -1)
 			environmentPrice = Locks.GetEnvironmentPrice(envIndex);
+		else
+			envIndex = 0;
 		if (envName.Equals("dusk"))
 			if (environmentPrice == null)
 				description.text = string.Format(I2.Loc.LocalizationManager.GetTermTranslation("DialogUnlockEnvironmentDusk"), Locks.FormatPoints(Locks.envCoinCost[envIndex]));
@@ -302,10 +303,11 @@ public class UnlockPlaneAlert : MonoBehaviour
 	public void SetupLocationText(int locIndex, string locName)
 	{
 		string locationText;
+		// With locIndex -1 the coin cost, here and for the button, is read at index 0, which is free.
 		if (locIndex == -1 || Locks.GetLocationPrice(locIndex) == null)
 		{
 			locationText = I2.Loc.LocalizationManager.GetTermTranslation("DialogUnlockMap");
-			description.text = string.Format(locationText, Locks.FormatPoints(Locks.locCoinCost[locIndex]));
+			description.text = string.Format(locationText, Locks.FormatPoints(Locks.locCoinCost[locIndex == -1 ? 0 : locIndex]));
 		}
 		else
 		{
@@ -321,7 +323,7 @@ public class UnlockPlaneAlert : MonoBehaviour
 		title.text = title.text.Replace(@"\", string.Empty);
 		// Puts the map name on its own line in the English title.
 		title.text = title.text.Replace("Unlock ", "Unlock\n");
-		if (Locks.coins < Locks.locCoinCost[locIndex])
+		if (Locks.coins < Locks.locCoinCost[locIndex == -1 ? 0 : locIndex])
 		{
 			unlockButton.isEnabled = false;
 			unlockLabel.color = labelDisabledColor;

@@ -262,6 +262,13 @@ public class JobTests
         dialog.SetupLocationText(1, "loc2");
         Assert.Equal("Unlock\nCoast", dialog.title.text);
         Assert.False(dialog.unlockButton.isEnabled);
+        dialog.SetupPlaneText(-1);
+        Assert.Equal("Purchase this aircraft, or all aircraft at once.", dialog.description.text);
+        Assert.Equal("PURCHASE PACK 2", dialog.purchasePackLabel.text);
+        dialog.SetupEnvironmentText(-1, "fog");
+        Assert.Equal("Unlock Fog", dialog.title.text);
+        dialog.SetupLocationText(-1, "islands");
+        Assert.Equal("Unlock\nIslands", dialog.title.text);
         Play.Tap("Purchase");
         Assert.False(Play.Active("PurchasePlaneAlert"));
         Assert.True(Locks.IsLocked(26));
@@ -438,8 +445,11 @@ public class JobTests
         Play.Tap("AutoLandNo");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Play.Active("AutoLandAlert"));
+        Play.Tap("Button1x");
         Play.Tap("AutoLandButton");
         Play.Tap("AutoLandYes");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Play.Active("Button1x"));
         Assert.Equal(860, Game.missionReward);
         Assert.Equal(0, Play.Plane.speed);
         Assert.Equal(GameObject.Find("Airport" + Game.destinationAirport + "FinishPoint").transform.position.z, Play.Plane.transform.position.z, 1);
@@ -696,9 +706,10 @@ public class JobTests
         holder.SetActive(true);
         Host.Frames(1);
         Play.Tap("buttonSelectMission");
-        Assert.True(select.missionSelectIsActive);
-        Play.Tap("buttonSelectMission");
+        Assert.False(select.missionSelectIsActive);
         Assert.False(select.selectMissionBackground.enabled);
+        Play.Tap("buttonSelectMission");
+        Assert.True(select.selectMissionBackground.enabled);
 
         var alert = new GameObject("Alert").AddComponent<Alert>();
         foreach (var f in typeof(Alert).GetFields().Where(f => f.FieldType == typeof(GUITexture)))

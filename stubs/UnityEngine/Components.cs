@@ -69,7 +69,7 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Box(Rect r, Texture image, string style) => Player.guiDrawn.Add($"box {r.x:0} {r.y:0} {r.width:0} {r.height:0}");
+        public static void Box(Rect r, Texture image, GUIStyle style) => Player.guiDrawn.Add($"box {r.x:0} {r.y:0} {r.width:0} {r.height:0}");
     }
 
     public static class GUIUtility
