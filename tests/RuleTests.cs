@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: locks and coins, mission rewards, landing, flight limits.</summary>
+/// <summary>The rules the game rests on: locks and coins, mission rewards, landing, flight limits.</summary>
 public class RuleTests
 {
     static Locks TheLocks => Play.Find<Locks>("Locks");

@@ -3,13 +3,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, each through the host's levels as a player drives them.</summary>
-public class JobTests
+/// <summary>The game as a player drives it, through the host's levels.</summary>
+public class GameTests
 {
     static GameObject[] Named(string name) => Player.Objects.Where(g => g.name == name).ToArray();
 
     [Fact]
-    public void Job01_BootChoosesQualityThenMainMenu()
+    public void BootChoosesQualityThenMainMenu()
     {
         Play.Boot();
         Assert.Equal("MainMenu", Play.Level);
@@ -20,7 +20,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_MainMenuOpensEnvironmentOptionsAndTutorial()
+    public void MainMenuOpensEnvironmentOptionsAndTutorial()
     {
         Play.Boot();
         Play.Tap("Play");
@@ -35,7 +35,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_OptionsCycleSettingsAndSave()
+    public void OptionsCycleSettingsAndSave()
     {
         Play.Boot(("optionhelps", "off"), ("tips_showAccel", "false"), ("tips_successfulLandings", 5));
         Play.Tap("Options");
@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_TutorialStepsThenReturns()
+    public void TutorialStepsThenReturns()
     {
         Play.Boot();
         Play.Tap("Tutorial");
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_EnvironmentChoice()
+    public void EnvironmentChoice()
     {
         Play.Boot(("coins", 1234));
         Play.Tap("Play");
@@ -100,7 +100,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_CoinUnlockKeepsAfterRestart()
+    public void CoinUnlockKeepsAfterRestart()
     {
         Play.Boot(("coins", 5000));
         Play.Tap("Play");
@@ -139,7 +139,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_StoreAnswersUnpaidAndNothingUnlocks()
+    public void StoreAnswersUnpaidAndNothingUnlocks()
     {
         Play.Boot();
         Play.Tap("Play");
@@ -167,7 +167,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_PlaneChoice()
+    public void PlaneChoice()
     {
         Play.Boot(Enumerable.Range(11, 10).Select(i => ("planeunlocked" + i, (object)1)).Append(("plays", 2)).ToArray());
         Play.Tap("Play");
@@ -202,7 +202,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_MissionList()
+    public void MissionList()
     {
         Play.Boot(("coins", 9000));
         Play.Tap("Play");
@@ -231,7 +231,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_UnlockAndPurchaseDialogs()
+    public void UnlockAndPurchaseDialogs()
     {
         Play.Boot(("coins", 4999));
         UnityEngine.Application.LoadLevel("MenuMission");
@@ -277,7 +277,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_MapLoaderLoadsGameAndLocation()
+    public void MapLoaderLoadsGameAndLocation()
     {
         Play.Boot(("optionlocation", "loc2"));
         Play.Tap("Play");
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_GameSetupFollowsPrefs()
+    public void GameSetupFollowsPrefs()
     {
         Play.Boot(("envunlocked4", 1), ("optiondifficulty", "hard"), ("optionjoystick", "reversed"), ("optionsound", "off"));
         Play.ToGame("buttonNight", "buttonP737");
@@ -321,7 +321,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_MissionChoiceAndStart()
+    public void MissionChoiceAndStart()
     {
         Play.Boot(("envunlocked4", 1));
         Play.ToGame("buttonNight");
@@ -345,7 +345,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_FlightClimbsTurnsAndInstrumentsFollow()
+    public void FlightClimbsTurnsAndInstrumentsFollow()
     {
         Play.Boot(("envunlocked1", 1));
         Play.ToGame("buttonDusk");
@@ -392,7 +392,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_LandingPaysTheReward()
+    public void LandingPaysTheReward()
     {
         Play.Boot(("coins", 100));
         Play.ToGame();
@@ -417,7 +417,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_CrashReturnsToMainMenu()
+    public void CrashReturnsToMainMenu()
     {
         Play.Boot();
         Play.ToGame();
@@ -433,7 +433,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_AutoLandHalvesTheReward()
+    public void AutoLandHalvesTheReward()
     {
         Play.Boot();
         Play.ToGame();
@@ -460,7 +460,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_PauseAndWarp()
+    public void PauseAndWarp()
     {
         Play.Boot();
         Play.ToGame();
@@ -486,7 +486,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_CameraButtonCyclesCameras()
+    public void CameraButtonCyclesCameras()
     {
         Play.Boot();
         Play.ToGame();
@@ -506,7 +506,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_MapHidesAndRestoresTheHud()
+    public void MapHidesAndRestoresTheHud()
     {
         Play.Boot();
         Play.ToGame();
@@ -525,7 +525,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_TipsByDeviceAndLanguage()
+    public void TipsByDeviceAndLanguage()
     {
         Play.Boot();
         Play.ToGame();
@@ -561,7 +561,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_Weather()
+    public void Weather()
     {
         Play.Boot(("envunlocked5", 1), ("envunlocked2", 1), ("envunlocked3", 1));
         Play.ToGame("buttonStorm");
@@ -603,7 +603,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_UnlockCodeStaysClosed()
+    public void UnlockCodeStaysClosed()
     {
         Play.Boot();
         UnityEngine.Application.LoadLevel("UnlockAll");
@@ -623,7 +623,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job24_DebugMenuUnlocksAndResets()
+    public void DebugMenuUnlocksAndResets()
     {
         Play.Boot(("coins", 300), ("optionsound", "off"));
         var debug = new GameObject("DebugMainMenu").AddComponent<DebugMainMenu>();
@@ -643,7 +643,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job25_ScreenHelpers()
+    public void ScreenHelpers()
     {
         Play.Boot(new HostOptions { width = 1024, height = 768, platform = RuntimePlatform.IPhonePlayer, dpi = 132 }, ("debug_fps", 1));
         Assert.Equal(Device.iPad, Locks.device);
@@ -726,7 +726,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job26_SceneHelpers()
+    public void SceneHelpers()
     {
         Play.Boot();
         Play.ToGame();
@@ -758,7 +758,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job27_LegacyMissionRows()
+    public void LegacyMissionRows()
     {
         Play.Boot(("coins", 9000));
         Play.Tap("Play");
