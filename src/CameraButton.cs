@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -51,21 +50,14 @@ public class CameraButton : MonoBehaviour
 		{
 			return;
 		}
-		Vector2 vector = default(Vector2);
-		Touch[] touches = Input.touches;
-		int num = 0;
-		int num2 = ((!(touches is System.Array)) ? touches.Length : ((System.Array)touches).Length);
-		while (num < num2)
+		foreach (Touch touch in Input.touches)
 		{
-			vector = touches[num].position;
-			Touch touch = touches[num];
 			// Fires only on release. Each ending touch over the button switches the camera once,
 			// so two fingers lifting together switch it twice.
-			if (touch.phase == TouchPhase.Ended && buttonCamera.HitTest(vector))
+			if (touch.phase == TouchPhase.Ended && buttonCamera.HitTest(touch.position))
 			{
 				settings.ChangeCamera(false);
 			}
-			num++;
 		}
 	}
 

@@ -13,30 +13,20 @@ public class ComputeDistances : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		GameObject[] array = islands;
-		int num = 0;
-		int num2 = ((!(array is System.Array)) ? array.Length : ((System.Array)array).Length);
-		while (num < num2)
+		foreach (GameObject island in islands)
 		{
-			GameObject gameObject = array[num];
-			int num3 = 0;
-			GameObject[] array2 = islands;
-			int num4 = ((!(array2 is System.Array)) ? array2.Length : ((System.Array)array2).Length);
-			while (num3 < num4)
+			foreach (GameObject other in islands)
 			{
-				GameObject gameObject2 = array2[num3];
-				if (gameObject != gameObject2)
+				if (island != other)
 				{
-					float num5 = Vector3.Distance(gameObject.transform.position, gameObject2.transform.position);
+					float distance = Vector3.Distance(island.transform.position, other.transform.position);
 					// Units are divided by 100 and rounded. For example, 12,345 becomes 123.
-					num5 /= (float)100;
-					num5 = Mathf.Round(num5);
+					distance /= 100f;
+					distance = Mathf.Round(distance);
 					// Every island needs a parent transform, because its parent's name is printed.
-					print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, gameObject.transform.parent.name), " to "), gameObject2.transform.parent.name), " = "), num5));
+					print(RuntimeServices.op_Addition(island.transform.parent.name + " to " + other.transform.parent.name + " = ", distance));
 				}
-				num3++;
 			}
-			num++;
 		}
 	}
 

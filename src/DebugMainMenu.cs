@@ -20,33 +20,26 @@ public class DebugMainMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector2 vector = default(Vector2);
-		Touch[] touches = Input.touches;
-		int num = 0;
-		int num2 = ((!(touches is System.Array)) ? touches.Length : ((System.Array)touches).Length);
-		while (num < num2)
+		foreach (Touch touch in Input.touches)
 		{
-			vector = touches[num].position;
-			Touch touch = touches[num];
 			if (touch.phase == TouchPhase.Ended)
 			{
 				// Else-if means one touch triggers at most one action. Each text hides itself
 				// after use, so it acts once per scene load.
-				if (unlockAll.HitTest(vector))
+				if (unlockAll.HitTest(touch.position))
 				{
 					unlockAll.gameObject.SetActive(false);
 					Locks.UnlockAll();
 				}
 				else
 				{
-					if (resetPreferences.HitTest(vector))
+					if (resetPreferences.HitTest(touch.position))
 					{
 						resetPreferences.gameObject.SetActive(false);
 						Locks.Reset();
 					}
 				}
 			}
-			num++;
 		}
 	}
 

@@ -1,6 +1,5 @@
 using I2.Loc;
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -80,13 +79,9 @@ public class EnvironmentSelect : MonoBehaviour
 		{
 			return;
 		}
-		Touch[] touches = Input.touches;
-		int num = 0;
-		int num2 = ((!(touches is System.Array)) ? touches.Length : ((System.Array)touches).Length);
-		while (num < num2)
+		foreach (Touch touch in Input.touches)
 		{
-			Touch touch = touches[num];
-			if (touch.phase == TouchPhase.Ended && ((GUIElement)(GUITexture)((Component)this).GetComponent(typeof(GUITexture))).HitTest(touches[num].position))
+			if (touch.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest(touch.position))
 			{
 				if (!Locks.IsEnvLocked(environmentIndex))
 				{
@@ -105,7 +100,6 @@ public class EnvironmentSelect : MonoBehaviour
 					menuEnvironment.enableButtons(false);
 				}
 			}
-			num++;
 		}
 	}
 

@@ -206,18 +206,13 @@ public class Game : MonoBehaviour
 	public virtual void SetHud(bool @bool)
 	{
 		hudActive = @bool;
-		GameObject[] array = hud;
-		int num = 0;
-		int num2 = ((!(array is System.Array)) ? array.Length : ((System.Array)array).Length);
-		while (num < num2)
+		foreach (GameObject hudObject in hud)
 		{
-			GameObject gameObject = array[num];
 			// Null HUD entries are skipped.
-			if (gameObject != null)
+			if (hudObject != null)
 			{
-				gameObject.SetActive(@bool);
+				hudObject.SetActive(@bool);
 			}
-			num++;
 		}
 	}
 
