@@ -31,7 +31,7 @@ public class Coins : MonoBehaviour
 		GetComponent<GUIText>().material.color = Color.black;
 		// True keeps the background texture. Each device branch clears it on narrow screens, and
 		// only when a background is assigned.
-		bool flag = true;
+		bool keepBackground = true;
 		Vector3 position;
 		Vector2 pixelOffset;
 		if (Locks.device == Device.iPad)
@@ -45,9 +45,9 @@ public class Coins : MonoBehaviour
 			GetComponent<GUIText>().transform.position = position;
 			GetComponent<GUIText>().anchor = TextAnchor.LowerLeft;
 			// An iPad 1024 px wide or less drops the background.
-			if (coinBackgroundTexture && (float)Screen.width <= 1024f)
+			if (coinBackgroundTexture && Screen.width <= 1024f)
 			{
-				flag = false;
+				keepBackground = false;
 			}
 		}
 		else
@@ -62,9 +62,9 @@ public class Coins : MonoBehaviour
 				position.y = 0.958f;
 				GetComponent<GUIText>().transform.position = position;
 				GetComponent<GUIText>().anchor = TextAnchor.LowerLeft;
-				if (coinBackgroundTexture && (float)Screen.width <= 960f)
+				if (coinBackgroundTexture && Screen.width <= 960f)
 				{
-					flag = false;
+					keepBackground = false;
 					GetComponent<GUIText>().fontSize = 24;
 				}
 			}
@@ -82,34 +82,34 @@ public class Coins : MonoBehaviour
 					position.y = 0.952f;
 					GetComponent<GUIText>().transform.position = position;
 					GetComponent<GUIText>().anchor = TextAnchor.LowerLeft;
-					if (coinBackgroundTexture && (float)Screen.width < 1300f)
+					if (coinBackgroundTexture && Screen.width < 1300f)
 					{
 						GetComponent<GUIText>().fontSize = 36;
-						flag = false;
+						keepBackground = false;
 					}
 				}
 			}
 		}
 		// Without a background, the text is anchored top-right through pixelOffset, 1% in from
 		// each edge. For example, 1280x720 gives an offset of (1267.2, 712.8).
-		if (!flag)
+		if (!keepBackground)
 		{
-			// coinBackgroundTexture is non-null here, since flag is cleared only when it is
+			// coinBackgroundTexture is non-null here, since keepBackground is cleared only when it is
 			// assigned.
 			coinBackgroundTexture.gameObject.SetActive(false);
 			GetComponent<GUIText>().fontStyle = FontStyle.Normal;
 			GetComponent<GUIText>().anchor = TextAnchor.UpperRight;
 			position = GetComponent<GUIText>().transform.position;
-			position.x = (float)0;
+			position.x = 0f;
 			GetComponent<GUIText>().transform.position = position;
 			position = GetComponent<GUIText>().transform.position;
-			position.y = (float)0;
+			position.y = 0f;
 			GetComponent<GUIText>().transform.position = position;
 			pixelOffset = GetComponent<GUIText>().pixelOffset;
-			pixelOffset.x = (float)Screen.width - (float)Screen.width * 0.01f;
+			pixelOffset.x = Screen.width - Screen.width * 0.01f;
 			GetComponent<GUIText>().pixelOffset = pixelOffset;
 			pixelOffset = GetComponent<GUIText>().pixelOffset;
-			pixelOffset.y = (float)Screen.height - (float)Screen.height * 0.01f;
+			pixelOffset.y = Screen.height - Screen.height * 0.01f;
 			GetComponent<GUIText>().pixelOffset = pixelOffset;
 			backgroundShowing = false;
 		}

@@ -37,7 +37,7 @@ public class Distance : MonoBehaviour
 
 	public virtual void Start()
 	{
-		label = (UILabel)((Component)this).GetComponent(typeof(UILabel));
+		label = (UILabel)GetComponent(typeof(UILabel));
 		// 100 makes the first FixedUpdate compute the distance at once.
 		updateCount = 100;
 		labelText = LocalizationManager.GetTermTranslation("HudDistance", false);
@@ -54,8 +54,8 @@ public class Distance : MonoBehaviour
 		target = settings.target;
 		// Looks up by name. For example, destinationAirport 2 gives "Airport2FinishPoint". If that
 		// object is missing, .transform throws.
-		destination = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Airport", Game.destinationAirport), "FinishPoint")).transform;
-		if ((bool)target && (bool)destination)
+		destination = GameObject.Find(RuntimeServices.op_Addition("Airport", Game.destinationAirport) + "FinishPoint").transform;
+		if (target && destination)
 		{
 			startingDistance = Vector3.Distance(target.position, destination.position) * 0.01f;
 		}
@@ -67,12 +67,9 @@ public class Distance : MonoBehaviour
 		{
 			return;
 		}
-		int num;
 		// Post-increment means the distance is recomputed on every seventh step, when the old
 		// count reaches 6, and the count then resets to 0.
-		int num2 = (num = updateCount) + 1;
-		updateCount = num2;
-		if (num > 5)
+		if (updateCount++ > 5)
 		{
 			updateCount = 0;
 			// Only the horizontal distance counts, with height ignored. It is scaled by 0.01 and
@@ -97,14 +94,14 @@ public class Distance : MonoBehaviour
 			updateCount = 100;
 			if (showLabel)
 			{
-				label.text = string.Format(labelText, new object[1] { "-" });
+				label.text = string.Format(labelText, "-");
 			}
 		}
 		else
 		{
 			if (showLabel)
 			{
-				label.text = string.Format(labelText, new object[1] { distance });
+				label.text = string.Format(labelText, distance);
 			}
 		}
 	}

@@ -47,20 +47,20 @@ public class EnvironmentSelect : MonoBehaviour
 		if (Locks.IsEnvLocked(environmentIndex))
 		{
 			lockGameObject = GetLock();
-			// num is minus a sixth of the lock width. Subtracting it pushes the lock out past the
+			// offset is minus a sixth of the lock width. Subtracting it pushes the lock out past the
 			// tile's top-right corner.
-			float num = -lockGameObject.pixelInset.width / 6;
-			float num2 = GetComponent<GUITexture>().pixelInset.xMax - lockGameObject.pixelInset.width - num;
+			float offset = -lockGameObject.pixelInset.width / 6;
+			float x = GetComponent<GUITexture>().pixelInset.xMax - lockGameObject.pixelInset.width - offset;
 			Rect pixelInset = lockGameObject.pixelInset;
-			pixelInset.x = num2;
+			pixelInset.x = x;
 			lockGameObject.pixelInset = pixelInset;
-			float num3 = GetComponent<GUITexture>().pixelInset.yMax - lockGameObject.pixelInset.height - num;
+			float y = GetComponent<GUITexture>().pixelInset.yMax - lockGameObject.pixelInset.height - offset;
 			pixelInset = lockGameObject.pixelInset;
-			pixelInset.y = num3;
+			pixelInset.y = y;
 			lockGameObject.pixelInset = pixelInset;
 			// This rect replaces the x and y set just above. Position uses the template's size,
 			// and only then is the lock resized to factor * 0.8.
-			lockGameObject.pixelInset = new Rect(GetComponent<GUITexture>().pixelInset.xMax - lockGameObject.pixelInset.width - num, GetComponent<GUITexture>().pixelInset.yMax - lockGameObject.pixelInset.height - num, factor * 0.8f, factor * 0.8f);
+			lockGameObject.pixelInset = new Rect(GetComponent<GUITexture>().pixelInset.xMax - lockGameObject.pixelInset.width - offset, GetComponent<GUITexture>().pixelInset.yMax - lockGameObject.pixelInset.height - offset, factor * 0.8f, factor * 0.8f);
 		}
 	}
 
@@ -105,7 +105,7 @@ public class EnvironmentSelect : MonoBehaviour
 
 	public virtual void ClearLock()
 	{
-		if ((bool)lockGameObject)
+		if (lockGameObject)
 		{
 			lockGameObject.enabled = false;
 		}
@@ -126,14 +126,13 @@ public class EnvironmentSelect : MonoBehaviour
 
 	public virtual GUITexture GetLock()
 	{
-		GUITexture gUITexture = null;
 		// The lock status value indexes lockGUITextures, so every status needs an entry. The clone
 		// is placed at z 8 and activated, and the template's inset is copied onto it.
-		gUITexture = lockGUITextures[Locks.envLockStatus[environmentIndex]];
-		GUITexture gUITexture2 = (GUITexture)UnityEngine.Object.Instantiate(gUITexture, new Vector3((float)0, (float)0, (float)8), Quaternion.identity);
-		gUITexture2.gameObject.SetActive(true);
-		gUITexture2.pixelInset = gUITexture.pixelInset;
-		return gUITexture2;
+		GUITexture template = lockGUITextures[Locks.envLockStatus[environmentIndex]];
+		GUITexture clone = (GUITexture)UnityEngine.Object.Instantiate(template, new Vector3(0f, 0f, 8f), Quaternion.identity);
+		clone.gameObject.SetActive(true);
+		clone.pixelInset = template.pixelInset;
+		return clone;
 	}
 
 	public virtual void Main()

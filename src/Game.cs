@@ -82,12 +82,12 @@ public class Game : MonoBehaviour
 		settings.helps.AutoLandedHideTips();
 		// Scales the reward. The default of 0.5 turns 100 into 50, and the int cast truncates, so
 		// 75 gives 37. Each further call scales it again.
-		missionReward = (int)((float)missionReward * autoLandRewardModifier);
+		missionReward = (int)(missionReward * autoLandRewardModifier);
 		PlaneMovement planeMovement = (PlaneMovement)settings.target.GetComponent(typeof(PlaneMovement));
 		settings.LevelAirports();
 		// Snaps the plane to the destination finish point. It copies z, then y, from the point's
 		// rotation, then sets x to the grounded pitch, one axis per write.
-		GameObject gameObject = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Airport", destinationAirport), "FinishPoint"));
+		GameObject gameObject = GameObject.Find(RuntimeServices.op_Addition("Airport", destinationAirport) + "FinishPoint");
 		settings.target.transform.position = gameObject.transform.position;
 		float z = gameObject.transform.rotation.eulerAngles.z;
 		Quaternion rotation = settings.target.transform.rotation;
@@ -123,7 +123,7 @@ public class Game : MonoBehaviour
 
 	public virtual bool landed(string airport, Transform plane, int speed)
 	{
-		int num;
+		bool landedHere;
 		// Landing counts only after speed stays at 1 or below for 3 seconds of level time. 0 means
 		// the timer is not running, and any faster speed resets it.
 		if (speed <= 1)
@@ -134,7 +134,7 @@ public class Game : MonoBehaviour
 			}
 			if (!(Time.timeSinceLevelLoad >= landingWaitEndTime))
 			{
-				num = 0;
+				landedHere = false;
 			}
 			else
 			{
@@ -154,7 +154,7 @@ public class Game : MonoBehaviour
 							PlayerPrefs.SetInt("coins", Locks.coins);
 							PlayerPrefs.Save();
 						}
-						if ((bool)plane)
+						if (plane)
 						{
 							lastPlaneLocation = true;
 							lastPlaneIndex = Settings.planeIndex;
@@ -163,27 +163,27 @@ public class Game : MonoBehaviour
 							lastAirport = destinationAirport;
 						}
 						// Pauses the game. GameDone restores timeScale to 1.
-						Time.timeScale = (float)0;
+						Time.timeScale = 0f;
 						SetHud(false);
 						missionSuccess.SetActive(true);
 						rewardLabel.text = string.Format(LocalizationManager.GetTermTranslation("Coins", false), Locks.FormatPoints(missionReward));
 						missionReward = 0;
 						done = true;
 					}
-					num = 1;
+					landedHere = true;
 				}
 				else
 				{
-					num = 0;
+					landedHere = false;
 				}
 			}
 		}
 		else
 		{
 			landingWaitEndTime = 0;
-			num = 0;
+			landedHere = false;
 		}
-		return num != 0;
+		return landedHere;
 	}
 
 	public virtual void GameDone()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
@@ -1619,11 +1618,11 @@ public class MenuMission : MonoBehaviour
 		bool isHelicopter = Locks.helicopter[planeIndex];
 		bool isSeaplane = Locks.seaplane[planeIndex];
 		bool isSeaAndLandPlane = Locks.seaAndLandPlane[planeIndex];
-		Texture texture = (Texture2D)Resources.Load(RuntimeServices.op_Addition("MissionButtons/", Locks.planeNames[planeIndex]), typeof(Texture2D));
+		Texture texture = (Texture2D)Resources.Load("MissionButtons/" + Locks.planeNames[planeIndex], typeof(Texture2D));
 		// A missing texture is only logged, and the button is left with a null texture.
 		if (texture == null)
 		{
-			MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Could not find planeIndex ", planeIndex), " image \"MissionButtons/"), Locks.planeNames[planeIndex]), "\""));
+			MonoBehaviour.print(RuntimeServices.op_Addition("Could not find planeIndex ", planeIndex) + " image \"MissionButtons/" + Locks.planeNames[planeIndex] + "\"");
 		}
 		planeTexture.mainTexture = texture;
 		if (Locks.IsLocked(planeIndex))
@@ -1668,20 +1667,20 @@ public class MenuMission : MonoBehaviour
 		takeoffName = takeoffName.Replace(" ", string.Empty);
 		takeoffName = takeoffName.Replace(".", string.Empty);
 		takeoffName = takeoffName.Replace("'", string.Empty);
-		takeoffName = I2.Loc.LocalizationManager.GetTermTranslation(RuntimeServices.op_Addition("Location", takeoffName));
+		takeoffName = I2.Loc.LocalizationManager.GetTermTranslation("Location" + takeoffName);
 		// A leading "The " is lowercased so it reads naturally inside the mission sentence.
 		if (takeoffName.StartsWith("The "))
 		{
-			takeoffName = RuntimeServices.op_Addition("the ", takeoffName.Substring(4));
+			takeoffName = "the " + takeoffName.Substring(4);
 		}
 		destinationName = destinationName.Trim();
 		destinationName = destinationName.Replace(" ", string.Empty);
 		destinationName = destinationName.Replace(".", string.Empty);
 		destinationName = destinationName.Replace("'", string.Empty);
-		destinationName = I2.Loc.LocalizationManager.GetTermTranslation(RuntimeServices.op_Addition("Location", destinationName));
+		destinationName = I2.Loc.LocalizationManager.GetTermTranslation("Location" + destinationName);
 		if (destinationName.StartsWith("The "))
 		{
-			destinationName = RuntimeServices.op_Addition("the ", destinationName.Substring(4));
+			destinationName = "the " + destinationName.Substring(4);
 		}
 		int reward = default(int);
 		string cargoString = missionSelect.getCargoString(planeIndex);
@@ -1725,7 +1724,7 @@ public class MenuMission : MonoBehaviour
 		planeIndexes[index] = planeIndex;
 		missionRewards[index] = reward;
 		string distanceAndCoins = string.Format(I2.Loc.LocalizationManager.GetTermTranslation("Distance"), distance);
-		distanceAndCoins = RuntimeServices.op_Addition(distanceAndCoins, RuntimeServices.op_Addition("\n", string.Format(I2.Loc.LocalizationManager.GetTermTranslation("Coins"), reward)));
+		distanceAndCoins = distanceAndCoins + "\n" + string.Format(I2.Loc.LocalizationManager.GetTermTranslation("Coins"), reward);
 		distanceAndCoinsUiLabel.text = distanceAndCoins;
 	}
 

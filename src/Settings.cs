@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public partial class Settings : MonoBehaviour

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 public class SpeedScript : MonoBehaviour
@@ -25,9 +24,9 @@ public class SpeedScript : MonoBehaviour
         if (planeMovement != null)
         {
             // Format "0" shows whole units, so a speed of 123.6 reads "124".
-            GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, planeMovement.speed.ToString("0"));
+            GetComponent<GUIText>().text = planeMovement.speed.ToString("0");
             showSpeed = planeMovement.speed;
-            GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, showSpeed.ToString("0"));
+            GetComponent<GUIText>().text = showSpeed.ToString("0");
         }
     }
 
