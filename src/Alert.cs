@@ -158,10 +158,10 @@ public class Alert : MonoBehaviour
 	}
 
 	// called only by Setup to disable GUITextures
-	public void SetEnabled(GUITexture guiTexture, bool _bool)
+	public void SetEnabled(GUITexture guiTexture, bool active)
 	{
 		if (guiTexture)
-			guiTexture.enabled = _bool;
+			guiTexture.enabled = active;
 	}
     public void Main(){}
 }

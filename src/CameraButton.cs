@@ -17,22 +17,22 @@ public class CameraButton : MonoBehaviour
 		// Default layout is a square sized from screen height, offset 0.12 of the height in from
 		// the right edge. For example, at 1080 px tall it is a 91.8 px button. The device branches
 		// below replace it.
-		buttonCamera.pixelInset = new Rect((float)Screen.width - (float)Screen.height * 0.12f, (float)Screen.height * 0.78f, (float)Screen.height * 0.085f, (float)Screen.height * 0.085f);
+		buttonCamera.pixelInset = new Rect(Screen.width - Screen.height * 0.12f, Screen.height * 0.78f, Screen.height * 0.085f, Screen.height * 0.085f);
 		if (Locks.device == Device.iPhone)
 		{
-			buttonCamera.pixelInset = new Rect((float)Screen.width - (float)Screen.height * 0.14f, (float)Screen.height * 0.74f, (float)Screen.height * 0.12f, (float)Screen.height * 0.12f);
+			buttonCamera.pixelInset = new Rect(Screen.width - Screen.height * 0.14f, Screen.height * 0.74f, Screen.height * 0.12f, Screen.height * 0.12f);
 		}
 		else
 		{
 			if (Locks.device == Device.AndroidPhone)
 			{
-				buttonCamera.pixelInset = new Rect((float)Screen.width - (float)Screen.height * 0.14f, (float)Screen.height * 0.74f, (float)Screen.height * 0.12f, (float)Screen.height * 0.12f);
+				buttonCamera.pixelInset = new Rect(Screen.width - Screen.height * 0.14f, Screen.height * 0.74f, Screen.height * 0.12f, Screen.height * 0.12f);
 			}
 			else
 			{
 				if (Locks.device == Device.AndroidTablet)
 				{
-					buttonCamera.pixelInset = new Rect((float)Screen.width * 0.92f, (float)Screen.height * 0.76f, (float)Screen.height * 0.1f, (float)Screen.height * 0.1f);
+					buttonCamera.pixelInset = new Rect(Screen.width * 0.92f, Screen.height * 0.76f, Screen.height * 0.1f, Screen.height * 0.1f);
 				}
 			}
 		}

@@ -22,10 +22,10 @@ public class DirectionScript : MonoBehaviour
 		{
 			// z is 180 minus rotationy. For example, rotationy 90 gives 90, and rotationy 0 gives
 			// 180.
-			float num = -planeMovement.rotationy + 180;
+			float z = -planeMovement.rotationy + 180;
 			Quaternion localRotation = transform.localRotation;
 			Vector3 eulerAngles = localRotation.eulerAngles;
-			eulerAngles.z = num;
+			eulerAngles.z = z;
 			localRotation.eulerAngles = eulerAngles;
 			transform.localRotation = localRotation;
 		}

@@ -16,8 +16,8 @@ public class FontOniPad : MonoBehaviour
 		// Only iPad changes the label size. Other devices keep the size set in the scene.
 		if (Locks.device == Device.iPad)
 		{
-			UILabel uILabel = (UILabel)((Component)this).GetComponent(typeof(UILabel));
-			uILabel.fontSize = fontSizeOnIpad;
+			UILabel label = (UILabel)GetComponent(typeof(UILabel));
+			label.fontSize = fontSizeOnIpad;
 		}
 	}
 

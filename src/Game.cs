@@ -203,15 +203,15 @@ public class Game : MonoBehaviour
 		Application.LoadLevel("InterstitialAd");
 	}
 
-	public virtual void SetHud(bool @bool)
+	public virtual void SetHud(bool active)
 	{
-		hudActive = @bool;
+		hudActive = active;
 		foreach (GameObject hudObject in hud)
 		{
 			// Null HUD entries are skipped.
 			if (hudObject != null)
 			{
-				hudObject.SetActive(@bool);
+				hudObject.SetActive(active);
 			}
 		}
 	}

@@ -388,11 +388,11 @@ public class Helps : MonoBehaviour {
 		// because it should work even when the instructions are up
 		Vector2  touch;
 		
-		foreach (Touch touch_iterator in Input.touches) {
-			touch = touch_iterator.position;
+		foreach (Touch currentTouch in Input.touches) {
+			touch = currentTouch.position;
 			
 			
-			if(touch_iterator.phase == TouchPhase.Ended)
+			if(currentTouch.phase == TouchPhase.Ended)
 				{
 				
 				if(buttonMap.gameObject.activeSelf && buttonMap.HitTest(touch)) ShowMap(false);
@@ -420,15 +420,15 @@ public class Helps : MonoBehaviour {
 		
 		
 		
-		foreach (Touch touch_iterator_0 in Input.touches) {
+		foreach (Touch currentTouch in Input.touches) {
 			
 			// With several touches the flag holds whichever touch began last, so this only tracks
 			// one finger reliably.
-			if(touch_iterator_0.phase == TouchPhase.Began)
-				if(autoLand.HitTest(touch_iterator_0.position)) buttonBeganInAutoLand = true;
+			if(currentTouch.phase == TouchPhase.Began)
+				if(autoLand.HitTest(currentTouch.position)) buttonBeganInAutoLand = true;
 				else buttonBeganInAutoLand = false;
 			
-			if(touch_iterator_0.phase == TouchPhase.Ended && autoLand.HitTest(touch_iterator_0.position))
+			if(currentTouch.phase == TouchPhase.Ended && autoLand.HitTest(currentTouch.position))
 				{
 				
 				if(!buttonBeganInAutoLand) continue;

@@ -90,8 +90,8 @@ public class HighlightButton : MonoBehaviour {
 			
 			//after it's been selected once, stay highlighted until something changes the color (like the mollify timer)
 			//any touch up will count
-			foreach (Touch touch_0 in Input.touches) {
-				if(touch_0.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest(touch_0.position)) 
+			foreach (Touch touch in Input.touches) {
+				if(touch.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest(touch.position)) 
 					{
 					gameObject.GetComponent < GUITexture >().color = selectedColor;
 					selected = true;

@@ -1452,8 +1452,8 @@ public class MenuMission : MonoBehaviour
 					// Each widget moves down by the ad height times its own ratio. For example, a
 					// height of 100 with a ratio of 0.5 moves it 50 units. widgetMoveRatio must be
 					// at least as long as widgetsToMoveUnderAd.
-					widget.topAnchor.absolute = (int)((float)widget.topAnchor.absolute - adHeight * widgetMoveRatio[i]);
-					widget.bottomAnchor.absolute = (int)((float)widget.bottomAnchor.absolute - adHeight * widgetMoveRatio[i]);
+					widget.topAnchor.absolute = (int)(widget.topAnchor.absolute - adHeight * widgetMoveRatio[i]);
+					widget.bottomAnchor.absolute = (int)(widget.bottomAnchor.absolute - adHeight * widgetMoveRatio[i]);
 				}
 			}
 		}
@@ -1689,7 +1689,7 @@ public class MenuMission : MonoBehaviour
 		if (cargoString == null)
 		{
 			descriptionUiLabel.text = string.Format(I2.Loc.LocalizationManager.GetTermTranslation("MissionFromTo"), takeoffName, destinationName);
-			reward = (int)Mathf.Round(UnityEngine.Random.Range(0.75f, 1f) * (float)Locks.planeValue[planeIndex]);
+			reward = (int)Mathf.Round(UnityEngine.Random.Range(0.75f, 1f) * Locks.planeValue[planeIndex]);
 		}
 		else
 		{
@@ -1710,7 +1710,7 @@ public class MenuMission : MonoBehaviour
 			// A positive planeValue always sets the reward from 75% to 100% of that value,
 			// rounded, and the cargo count and distance are ignored. For example, a value of 2000
 			// gives 1500 to 2000. Only when the value is 0 or less is getCoins used.
-			reward = ((!((float)Locks.planeValue[planeIndex] <= 0f)) ? ((int)Mathf.Round(UnityEngine.Random.Range(0.75f, 1f) * (float)Locks.planeValue[planeIndex])) : missionSelect.getCoins(planeIndex, cargo, distance));
+			reward = Locks.planeValue[planeIndex] > 0 ? (int)Mathf.Round(UnityEngine.Random.Range(0.75f, 1f) * Locks.planeValue[planeIndex]) : missionSelect.getCoins(planeIndex, cargo, distance);
 		}
 		// A reward of exactly 666 is shown and paid as 665.
 		if (reward == 666)

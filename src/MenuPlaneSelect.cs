@@ -109,15 +109,15 @@ public class MenuPlaneSelect : MonoBehaviour
 				// Null slots in the locks array are skipped rather than failing.
 				if(currLock){
 					if(currLock.pixelInset.width > currLock.pixelInset.height){
-						currLock.pixelInset = new Rect ((float)0, (float)0, side*2, side);
+						currLock.pixelInset = new Rect (0, 0, side*2, side);
 					}else{
-						currLock.pixelInset = new Rect ((float)0, (float)0, side, side);
+						currLock.pixelInset = new Rect (0, 0, side, side);
 					}
 				}
 			}
 
 			//background
-			background.pixelInset = new Rect ((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+			background.pixelInset = new Rect (0, 0, Screen.width, Screen.height);
 
 			menuText.pixelInset = new Rect (Screen.width * 0.05f, Screen.height * 0.85f, Screen.width * 0.5f, Screen.width * 0.05f);
 			backgroundCoin.pixelInset = new Rect (Screen.width * 0.82f, Screen.height * 0.93f, diff * 2.5f, diff * 2.5f * 0.25f);
@@ -214,9 +214,9 @@ public class MenuPlaneSelect : MonoBehaviour
 			foreach(GUITexture currLock in locks){
 				if(currLock){
 					if(currLock.pixelInset.width > currLock.pixelInset.height){
-						currLock.pixelInset = new Rect ((float)0, (float)0, side*2, side);
+						currLock.pixelInset = new Rect (0, 0, side*2, side);
 					}else{
-						currLock.pixelInset = new Rect ((float)0, (float)0, side, side);
+						currLock.pixelInset = new Rect (0, 0, side, side);
 					}
 				}
 			}
@@ -225,7 +225,7 @@ public class MenuPlaneSelect : MonoBehaviour
 			// under the title.
 			y = height * 0.15f;
 			//background
-			background.pixelInset = new Rect ((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+			background.pixelInset = new Rect (0, 0, Screen.width, Screen.height);
 
 			menuText.pixelInset = new Rect (Screen.width * 0.05f, Screen.height * 0.9f, Screen.width * 0.5f, Screen.width * 0.05f);
 			backgroundCoin.pixelInset = new Rect (Screen.width * 0.82f, Screen.height * 0.93f, diff * 2.5f, diff * 2.5f * 0.25f);

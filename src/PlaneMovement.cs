@@ -705,9 +705,7 @@ public class PlaneMovement : MonoBehaviour
         else if (other.gameObject.tag.IndexOf("airport") != -1)
         {
             landedAtAirport = other.gameObject.transform.parent.name;
-            string num = landedAtAirport;
-            num = num.Substring(7);
-            landedAtAirportNumber = int.Parse(num);
+            landedAtAirportNumber = int.Parse(landedAtAirport.Substring(7));
         }
         else if (other.CompareTag("carrier"))
             carrierSpace = true;
