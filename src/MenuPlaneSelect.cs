@@ -376,21 +376,21 @@ public class MenuPlaneSelect : MonoBehaviour
 		// A category counts as fully open only if every status in its range is 0; status 4 clears
 		// a button's lock but still keeps the unlock button shown.
 		for(int i = 11; i <= 20; i++){
-			if(Locks.planeLockStatus[i] != 0){
+			if(Locks.planeLockStatus[i] != (int)LockType.Unlocked){
 				passenger = false;
 				break;
 			}
 		}
 		
 		for(int i = 21; i <= 30; i++){
-			if(Locks.planeLockStatus[i] != 0){
+			if(Locks.planeLockStatus[i] != (int)LockType.Unlocked){
 				cargo = false;
 				break;
 			}
 		}
 		
 		for(int i = 31; i <= 40; i++){
-			if(Locks.planeLockStatus[i] != 0){
+			if(Locks.planeLockStatus[i] != (int)LockType.Unlocked){
 				military = false;
 				break;
 			}
@@ -417,7 +417,7 @@ public class MenuPlaneSelect : MonoBehaviour
 	/// </summary>
 	public virtual void CheckLock(GUITexture button, int index)
 	{
-		if(Locks.planeLockStatus[index] == 0 || Locks.planeLockStatus[index] == 4){
+		if(Locks.planeLockStatus[index] == (int)LockType.Unlocked || Locks.planeLockStatus[index] == (int)LockType.Rate){
 			(button.GetComponent(typeof(PlaneSelected)) as PlaneSelected).ClearLock();
 		}
 	}

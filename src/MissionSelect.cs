@@ -292,7 +292,7 @@ public class MissionSelect : MonoBehaviour {
 
         // Status 0 and 4 show no badge; any other status selects lockPrefabs at that index, so the
         // array must be longer than the highest status.
-        if (Locks.planeLockStatus [planeIndex] > 0 && Locks.planeLockStatus [planeIndex] != 4) {
+        if (Locks.planeLockStatus [planeIndex] > (int)LockType.Unlocked && Locks.planeLockStatus [planeIndex] != (int)LockType.Rate) {
             GUITexture lockGUITexture = null;
             lockGUITexture = (GUITexture)lockPrefabs [Locks.planeLockStatus [planeIndex]];
             
