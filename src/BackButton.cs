@@ -49,12 +49,9 @@ public class BackButton : MonoBehaviour
     {
         if (!acceptInput)
             return;
-        Vector2 vector;
-        vector = new Vector2 ();
         foreach (Touch touch in Input.touches)
         {
-                        vector = touch.position;
-            if (touch.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest(vector))
+            if (touch.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest(touch.position))
                     Application.LoadLevel(levelToLoad);
         }
     }

@@ -10,7 +10,7 @@ public class FlareScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (gameObject.activeInHierarchy && (bool)plane)
+		if (gameObject.activeInHierarchy && plane)
 		{
 			// Sits 20% of the way from the plane to the parent. For example, a parent 10 units
 			// away puts it 2 units from the plane.

@@ -1682,7 +1682,7 @@ public class MenuMission : MonoBehaviour
 		{
 			destinationName = "the " + destinationName.Substring(4);
 		}
-		int reward = default(int);
+		int reward;
 		string cargoString = missionSelect.getCargoString(planeIndex);
 		int distance = computeDistance(airport, destination);
 		// A null cargo string means the plane carries no cargo, so the plain from-to text is used.

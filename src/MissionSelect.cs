@@ -252,7 +252,7 @@ public class MissionSelect : MonoBehaviour {
 
     public virtual void createMissionButton (GUITexture border, GUIText descriptionGuiText, GUIText distanceCoinsGuiText, int planeIndex, float yLocation)
     {
-        int planeIndexex;
+        int usedPlaneIndex;
 
         // Draws until it finds an index in 0 to 40 that is neither 9 nor 10 and not already shown;
         // a fixed planeIndex skips this loop and duplicates are then allowed.
@@ -266,8 +266,8 @@ public class MissionSelect : MonoBehaviour {
             }   
 
             for (IEnumerator i = UnityScript.Lang.UnityRuntimeServices.GetEnumerator (planes); i.MoveNext();) {				
-                planeIndexex = Boo.Lang.Runtime.RuntimeServices.UnboxInt32 (i.Current);
-                if (planeIndex == planeIndexex) {
+                usedPlaneIndex = Boo.Lang.Runtime.RuntimeServices.UnboxInt32 (i.Current);
+                if (planeIndex == usedPlaneIndex) {
                     planeIndex = -1;
                     break;
                 }
@@ -275,26 +275,25 @@ public class MissionSelect : MonoBehaviour {
         }
 
         // Recorded so later rows do not pick the same plane.
-        planes.Add ((object)planeIndex);
+        planes.Add (planeIndex);
 		
         int cargo = getCargo (planeIndex);
         string cargoString = getCargoString (planeIndex);
 		
         float planeButtonSize = factor * 0.7f;
 		
-        GameObject gaux = UnityEngine.Object.Instantiate (planeButtons [planeIndex]) as GameObject;
-        gaux.SetActive (true);
-        gaux.GetComponent<GUITexture> ().pixelInset = new Rect (factor * 0.8f, yLocation, planeButtonSize * 2f, planeButtonSize);
+        GameObject planeButton = UnityEngine.Object.Instantiate (planeButtons [planeIndex]) as GameObject;
+        planeButton.SetActive (true);
+        planeButton.GetComponent<GUITexture> ().pixelInset = new Rect (factor * 0.8f, yLocation, planeButtonSize * 2f, planeButtonSize);
 		
         // Only this second inset is kept, so the plane icon sits at 0.3 factor from the left,
         // twice as wide as it is tall.
-        gaux.GetComponent<GUITexture> ().pixelInset = new Rect (factor * 0.3f, yLocation, planeButtonSize * 2, planeButtonSize);        
+        planeButton.GetComponent<GUITexture> ().pixelInset = new Rect (factor * 0.3f, yLocation, planeButtonSize * 2, planeButtonSize);        
 
         // Status 0 and 4 show no badge; any other status selects lockPrefabs at that index, so the
         // array must be longer than the highest status.
         if (Locks.planeLockStatus [planeIndex] > (int)LockType.Unlocked && Locks.planeLockStatus [planeIndex] != (int)LockType.Rate) {
-            GUITexture lockGUITexture = null;
-            lockGUITexture = (GUITexture)lockPrefabs [Locks.planeLockStatus [planeIndex]];
+            GUITexture lockGUITexture = lockPrefabs [Locks.planeLockStatus [planeIndex]];
             
             // z = 8 draws the badge in front of the plane icon.
             GUITexture lockTmp = Instantiate (lockGUITexture, new Vector3 (0, 0, 8), Quaternion.identity);
@@ -305,15 +304,15 @@ public class MissionSelect : MonoBehaviour {
             // its own width.
             float offset = -lockTmp.pixelInset.width / 6;
 			
-            float lockTmpPixelInsetX = gaux.GetComponent<GUITexture> ().pixelInset.xMax - lockTmp.pixelInset.width - offset;
-            Rect aux = lockTmp.pixelInset;
-            aux.x = lockTmpPixelInsetX;
-            lockTmp.pixelInset = aux;
+            float lockTmpPixelInsetX = planeButton.GetComponent<GUITexture> ().pixelInset.xMax - lockTmp.pixelInset.width - offset;
+            Rect inset = lockTmp.pixelInset;
+            inset.x = lockTmpPixelInsetX;
+            lockTmp.pixelInset = inset;
             
-            float lockTmpPixelInsetY = gaux.GetComponent<GUITexture> ().pixelInset.yMax - lockTmp.pixelInset.height - offset;
-            Rect aux2 = lockTmp.pixelInset;
-            aux2.y = lockTmpPixelInsetY;
-            lockTmp.pixelInset = aux2;
+            float lockTmpPixelInsetY = planeButton.GetComponent<GUITexture> ().pixelInset.yMax - lockTmp.pixelInset.height - offset;
+            inset = lockTmp.pixelInset;
+            inset.y = lockTmpPixelInsetY;
+            lockTmp.pixelInset = inset;
             
             ((SelectMissionButton)border.gameObject.GetComponent (typeof(SelectMissionButton))).lockGUITexture = lockTmp;
         }
@@ -321,9 +320,9 @@ public class MissionSelect : MonoBehaviour {
         border.pixelInset = new Rect (factor * 2.4f, yLocation, factor * 8, planeButtonSize);
         if (longiPhone) {
             float width = border.pixelInset.width + (planeButtonSize * 1.5f);
-            Rect aux = border.pixelInset;
-            aux.width = width;
-            border.pixelInset = aux;
+            Rect inset = border.pixelInset;
+            inset.width = width;
+            border.pixelInset = inset;
         }
         // This last inset overrides both the earlier one and the long-iPhone widening.
         border.pixelInset = new Rect (factor * 1.8f, yLocation, factor * 9.5f, planeButtonSize);

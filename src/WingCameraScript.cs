@@ -167,7 +167,7 @@ public class WingCameraScript : MonoBehaviour
     public virtual void LateUpdate()
     {
         // Without a target nothing is positioned.
-        if (!(bool)settings.target) return;
+        if (!settings.target) return;
 
         var origRotX = settings.target.eulerAngles.x;
         var origRotZ = settings.target.eulerAngles.z;
