@@ -19,12 +19,10 @@ public class MapTerrain : MonoBehaviour
 
     public virtual void check()
     {
-        GameObject settingsObject;
-        settingsObject = GameObject.Find("Settings");
+        GameObject settingsObject = GameObject.Find("Settings");
         if (settingsObject != null)
         {
-            Settings settings;
-            settings = ((Settings)settingsObject.GetComponent(typeof(Settings)));
+            Settings settings = (Settings)settingsObject.GetComponent(typeof(Settings));
             // Does nothing if the Settings component or its hint system is missing, so a level can
             // run without them.
             if (settings && settings.helps)

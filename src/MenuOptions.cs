@@ -159,18 +159,12 @@ public class MenuOptions : MonoBehaviour
 
     public virtual void Update()
     {
-        Vector2 touchPosition;
-        touchPosition = new Vector2();
         {
-            Touch[] touches;
-            Touch touch;
-
             // Only a touch that ends counts as a tap, so holding a finger on a button fires it
             // once on release.
-            for (int touchIndex = 0, touchCount = (touches = Input.touches).Length; touchIndex < touchCount; touchIndex++)
+            foreach (Touch touch in Input.touches)
             {
-                touch = touches[touchIndex];
-                touchPosition = touch.position;
+                Vector2 touchPosition = touch.position;
                 if (touch.phase == TouchPhase.Ended)
                 {
                     if (buttonDone.HitTest(touchPosition))

@@ -146,14 +146,12 @@ public class Pause : MonoBehaviour {
         if (!game.hudActive)
             return;
 
-        Vector2 touchPosition;
-        touchPosition = new Vector2 ();
         if (!settings.inputOK)
             return;
         
         foreach (Touch touch in Input.touches) {
         
-            touchPosition = touch.position;               
+            Vector2 touchPosition = touch.position;
             // Acts on touch end, so one tap toggles once.
             if (touch.phase == TouchPhase.Ended) {
                 

@@ -24,10 +24,10 @@ public class ShortName : MonoBehaviour
         if (!@fixed)
         {
             @fixed = true;
-            UILabel _label = (UILabel)gameObject.GetComponent(typeof(UILabel));
+            UILabel label = (UILabel)gameObject.GetComponent(typeof(UILabel));
             // Only a label whose trimmed text exactly equals longName is replaced.
-            if (_label.text != null && _label.text.Trim().Equals(longName))
-                _label.text = shortName;
+            if (label.text != null && label.text.Trim().Equals(longName))
+                label.text = shortName;
         }
     }
 

@@ -11,20 +11,17 @@ public class ShrinkOniPad : MonoBehaviour
 
     public virtual void Awake()
     {
-        float _ratio;
-        _ratio = (float)Screen.width;
-        _ratio = _ratio / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
         // Aspect below 1.45 counts as a squarer screen: 1024x768 gives 1.33 and is shrunk.
-        if (!(_ratio >= 1.45f))
+        if (!(ratio >= 1.45f))
         {
-            UIWidget _tmp;
-            _tmp = (UIWidget)gameObject.GetComponent(typeof(UIWidget));
+            UIWidget widget = (UIWidget)gameObject.GetComponent(typeof(UIWidget));
             // The int cast truncates toward zero, so an offset of 10 becomes 7 (7.9) and -10
             // becomes -7.
-            _tmp.topAnchor.absolute = (int)(_tmp.topAnchor.absolute * ShrinkOniPad.iPadFixRatio);
-            _tmp.bottomAnchor.absolute = (int)(_tmp.bottomAnchor.absolute * ShrinkOniPad.iPadFixRatio);
-            _tmp.leftAnchor.absolute = (int)(_tmp.leftAnchor.absolute * ShrinkOniPad.iPadFixRatio);
-            _tmp.rightAnchor.absolute = (int)(_tmp.rightAnchor.absolute * ShrinkOniPad.iPadFixRatio);
+            widget.topAnchor.absolute = (int)(widget.topAnchor.absolute * ShrinkOniPad.iPadFixRatio);
+            widget.bottomAnchor.absolute = (int)(widget.bottomAnchor.absolute * ShrinkOniPad.iPadFixRatio);
+            widget.leftAnchor.absolute = (int)(widget.leftAnchor.absolute * ShrinkOniPad.iPadFixRatio);
+            widget.rightAnchor.absolute = (int)(widget.rightAnchor.absolute * ShrinkOniPad.iPadFixRatio);
         }
     }
 
