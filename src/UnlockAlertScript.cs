@@ -46,8 +46,7 @@ public class UnlockAlertScript: MonoBehaviour
     /// </summary>
     public virtual float GetFactor ()
     {
-        float factor = 1.0f;
-        factor = (float)(Screen.height + Screen.width);
+        float factor = Screen.height + Screen.width;
         factor /= 2;
         factor *= 0.1f;
         return factor;
@@ -203,17 +202,16 @@ public class UnlockAlertScript: MonoBehaviour
     
     public virtual void Update ()
     {
-        Vector2 touchToWorld = new Vector2();
         // A button fires only when a touch ends, so a drag that starts on a button and moves off
         // it does not trigger it.
         foreach (Touch touch in Input.touches)
         {
-            touchToWorld = touch.position;
+            Vector2 touchPosition = touch.position;
             if(touch.phase != TouchPhase.Ended)
                 continue;
             // The rate Yes and No checks are separate ifs. They run before the else-if chain
             // below, which handles at most one button per touch.
-            if(rateAlert && alertButtonYes && alertButtonYes.gameObject.activeInHierarchy && alertButtonYes.HitTest(touchToWorld))
+            if(rateAlert && alertButtonYes && alertButtonYes.gameObject.activeInHierarchy && alertButtonYes.HitTest(touchPosition))
             {
                 if(Locks.os == OS.iOS)
                     Application.OpenURL("itms-apps://itunes.apple.com/app/airplane!/idYOUR_APP_ID?ls=1&mt=8");
@@ -225,13 +223,13 @@ public class UnlockAlertScript: MonoBehaviour
                 this.gameObject.SetActive(false);
                 RateDone();
             }
-            if(rateAlert && alertButtonNo && alertButtonNo.gameObject.activeInHierarchy && alertButtonNo.HitTest(touchToWorld))
+            if(rateAlert && alertButtonNo && alertButtonNo.gameObject.activeInHierarchy && alertButtonNo.HitTest(touchPosition))
             {
                 alertBackground.enabled = false;
                 this.gameObject.SetActive(false);
                 RateDone();
             }
-            if(alertButtonOk && alertButtonOk.gameObject.activeInHierarchy && alertButtonOk.HitTest(touchToWorld))
+            if(alertButtonOk && alertButtonOk.gameObject.activeInHierarchy && alertButtonOk.HitTest(touchPosition))
             {
                 // On the already-purchased screen, Ok hands the stored sku to
                 // locks.PurchaseSuccessful, so the item is granted rather than just closing the
@@ -248,13 +246,13 @@ public class UnlockAlertScript: MonoBehaviour
                     this.gameObject.SetActive(false);
                 }
             }
-            else if(alertButtonCancel.gameObject.activeInHierarchy && alertButtonCancel.HitTest(touchToWorld))
+            else if(alertButtonCancel.gameObject.activeInHierarchy && alertButtonCancel.HitTest(touchPosition))
             {
                 alertBackground.enabled = false;
                 StartCoroutine(AlertClosed(0.0f));
                 this.gameObject.SetActive(false);
             }
-            else if(alertButtonUnlock.gameObject.activeSelf && alertButtonUnlock.HitTest(touchToWorld))
+            else if(alertButtonUnlock.gameObject.activeSelf && alertButtonUnlock.HitTest(touchPosition))
             {
                 if(environmentIndex != -1)
                 {
@@ -325,7 +323,7 @@ public class UnlockAlertScript: MonoBehaviour
                     }
                 }
             }
-            else if(alertButtonPurchasePlane.gameObject.activeSelf && alertButtonPurchasePlane.HitTest(touchToWorld))
+            else if(alertButtonPurchasePlane.gameObject.activeSelf && alertButtonPurchasePlane.HitTest(touchPosition))
             {
                 purchaseSinglePlane = true;
                 // This object is registered as locks.notificationListener before the waiting
@@ -336,14 +334,14 @@ public class UnlockAlertScript: MonoBehaviour
                 ShowPurchaseWaiting();
                 locks.Purchase(lastSku = "plane" + planeIndex);
             }
-            else if(alertButtonRestore.gameObject.activeSelf && alertButtonRestore.HitTest(touchToWorld))
+            else if(alertButtonRestore.gameObject.activeSelf && alertButtonRestore.HitTest(touchPosition))
             {
                 MonoBehaviour.print("sending restore message to store kit plugin");
                 locks.notificationListener = this.gameObject;
                 Locks.ProcessRestorePurchases();
                 ShowRestoreWaiting();
             }
-            else if(alertButtonPurchasePack.gameObject.activeSelf && alertButtonPurchasePack.HitTest(touchToWorld))
+            else if(alertButtonPurchasePack.gameObject.activeSelf && alertButtonPurchasePack.HitTest(touchPosition))
             {
                 // When a pack is bought from a plane alert, the pack is derived from the plane
                 // index. Below 21 gives pack 0, below 31 gives pack 1, and anything else gives
@@ -361,7 +359,7 @@ public class UnlockAlertScript: MonoBehaviour
                 ShowPurchaseWaiting();
                 locks.Purchase(lastSku = "pack" + packIndex);
             }
-            else if(alertButtonPurchaseEnvironment && alertButtonPurchaseEnvironment.gameObject.activeSelf && alertButtonPurchaseEnvironment.HitTest(touchToWorld))
+            else if(alertButtonPurchaseEnvironment && alertButtonPurchaseEnvironment.gameObject.activeSelf && alertButtonPurchaseEnvironment.HitTest(touchPosition))
             {
                 locks.notificationListener = this.gameObject;
                 ShowPurchaseWaiting();

@@ -56,20 +56,19 @@ public class WingCameraScript : MonoBehaviour
         // 0.25 the zone spans x 250 to 1000, which leaves only the lower-left margin inactive.
         var sw = Screen.width;
         var sh = Screen.height;
-        var x1 = (Screen.width * touchMargin);
-        var y1 = (Screen.height * touchMargin);
-        touchZone = new Rect(x1, y1, (sw - x1), (sh - y1));
+        var x1 = Screen.width * touchMargin;
+        var y1 = Screen.height * touchMargin;
+        touchZone = new Rect(x1, y1, sw - x1, sh - y1);
         // Starting yaw offset in degrees. The starting pitch is the ground minimum.
         rotDelta = 233;
         rotDeltaVert = xMin;
 
         if (settings.useSkyboxCamera) GetComponent<Camera>().clearFlags = CameraClearFlags.Depth;
 
-        float aspect = (float)Screen.width;
-        aspect /= Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         // On wide screens (aspect 1.58 or more) the unpositioned camera sits closer, e.g. modifier
         // 1.4 becomes 1.12.
-        if (!((aspect < 1.58f)))
+        if (!(aspect < 1.58f))
         {
         distanceModifier *= 0.8f;
         }
@@ -79,23 +78,18 @@ public class WingCameraScript : MonoBehaviour
     {
         if (!allowPositioning || !settings.inputOK) return;
 
-        var curPos = new Vector2(0.0f, 0.0f);
         var spawnDrag = false;
         var dragFirst = false;
         var dragLast = false;
-        var touch = default(Touch);
-        var dragPos = default(Vector2);
-        var i = 0;
 
         // Flags accumulate over all touches in the frame. Per touch, a Began inside the zone wins
         // over Ended, which wins over Moved.
-        for (var touchesTemp = Input.touches; ((i < touchesTemp.Length)); i++)
+        foreach (Touch touch in Input.touches)
         {
             //rotate camera with one touch
-            touch = touchesTemp[i];
-            curPos = touch.position;
+            Vector2 curPos = touch.position;
 
-            if (((touch.phase == TouchPhase.Began) && touchZone.Contains(curPos)))
+            if (touch.phase == TouchPhase.Began && touchZone.Contains(curPos))
             {
             dragFirst = true;
             }
@@ -107,7 +101,7 @@ public class WingCameraScript : MonoBehaviour
             }
             else
             {
-            if ((touch.phase == TouchPhase.Moved))
+            if (touch.phase == TouchPhase.Moved)
             {
             spawnDrag = true;
             }
@@ -115,7 +109,7 @@ public class WingCameraScript : MonoBehaviour
             }
 
 
-            if (((dragFirst || (dragLast || spawnDrag))))
+            if (dragFirst || dragLast || spawnDrag)
             {
             if (dragFirst)
             {	//start rotating
@@ -131,9 +125,9 @@ public class WingCameraScript : MonoBehaviour
 
             // On release while grounded, the stored pitch is kept at or above xMin so the camera
             // does not jump when the clamp is applied later.
-            if (!((((rotDeltaVertCurrent + rotDeltaVert) >= xMin) || !planeMovement.grounded)))
+            if (!(rotDeltaVertCurrent + rotDeltaVert >= xMin || !planeMovement.grounded))
             {		//constrain on ground
-            rotDeltaVertCurrent = (xMin - rotDeltaVert);	//set to min Y to avoid sudden jump
+            rotDeltaVertCurrent = xMin - rotDeltaVert;	//set to min Y to avoid sudden jump
             }
             // Folds the finished drag into the base angles so the next drag starts from here.
             rotDelta += rotDeltaCurrent;
@@ -144,12 +138,12 @@ public class WingCameraScript : MonoBehaviour
             }
             else
             {
-            if (((spawnDrag && dragging)))
+            if (spawnDrag && dragging)
             {
-            dragPos = (curPos - downPosition);
+            Vector2 dragPos = curPos - downPosition;
             // A 100 px drag turns the camera 10 degrees.
-            rotDeltaCurrent = (origRot.x + (dragPos.x * 0.1f));
-            rotDeltaVertCurrent = (-(origRot.y) + (dragPos.y * 0.1f));
+            rotDeltaCurrent = origRot.x + dragPos.x * 0.1f;
+            rotDeltaVertCurrent = -origRot.y + dragPos.y * 0.1f;
             }
             }
             }
@@ -169,17 +163,9 @@ public class WingCameraScript : MonoBehaviour
         // Without a target nothing is positioned.
         if (!settings.target) return;
 
-        var origRotX = settings.target.eulerAngles.x;
-        var origRotZ = settings.target.eulerAngles.z;
-        var origRotY = settings.target.eulerAngles.y;
-        var currentRotX = transform.eulerAngles.x;
-        var currentRotZ = transform.eulerAngles.z;
-        var currentRotY = transform.eulerAngles.y;
-        var currentPosY = transform.position.y;
-
-        currentRotX = settings.target.eulerAngles.x;
-        currentRotZ = settings.target.eulerAngles.z;
-        currentRotY = origRotY;
+        var currentRotX = settings.target.eulerAngles.x;
+        var currentRotZ = settings.target.eulerAngles.z;
+        var currentRotY = settings.target.eulerAngles.y;
 
         transform.position = settings.target.position;
 
@@ -187,58 +173,46 @@ public class WingCameraScript : MonoBehaviour
         // it tracks the base distance exactly.
         if (settings.crashed || planeMovement.crashed)
         {
-            curDistance = Mathf.Lerp(curDistance, (distance * 3.5f), Time.deltaTime);
+            curDistance = Mathf.Lerp(curDistance, distance * 3.5f, Time.deltaTime);
         }
         else
         {
             curDistance = distance;
         }
 
-        var rotation = default(Quaternion);
-        var totalDeltaY = default(float);
-        var tempVect = default(Vector3);
-        var totalDeltaX = default(float);
-        var tempVect2 = default(Vector3);
-        var tempPos = default(Vector3);
-
-
         if (allowPositioning)
         {
-            rotation = Quaternion.Euler(currentRotX, currentRotY, currentRotZ);
+            Quaternion rotation = Quaternion.Euler(currentRotX, currentRotY, currentRotZ);
 
-            totalDeltaY = (rotDeltaVert + rotDeltaVertCurrent);
+            float totalDeltaY = rotDeltaVert + rotDeltaVertCurrent;
 
             // Same ground clamp as on release, applied to the live drag as well.
-            if (!(((totalDeltaY >= xMin) || !planeMovement.grounded)))
+            if (!(totalDeltaY >= xMin || !planeMovement.grounded))
             {
                 totalDeltaY = xMin;
             }
 
-            totalDeltaX= (rotation.eulerAngles.y + (rotDelta + rotDeltaCurrent));
-            tempVect= rotation.eulerAngles;
-            tempVect.y = totalDeltaX;
-            rotation.eulerAngles = tempVect;
+            Vector3 eulerAngles = rotation.eulerAngles;
+            eulerAngles.y = rotation.eulerAngles.y + (rotDelta + rotDeltaCurrent);
+            rotation.eulerAngles = eulerAngles;
 
-            totalDeltaY= (rotation.eulerAngles.x + totalDeltaY);
-            tempVect2= rotation.eulerAngles;
-
-            tempVect2.x = totalDeltaY;
-            rotation.eulerAngles = tempVect2;
+            eulerAngles = rotation.eulerAngles;
+            eulerAngles.x = rotation.eulerAngles.x + totalDeltaY;
+            rotation.eulerAngles = eulerAngles;
 
             // Offsets along the rotated (1,1,1) vector, so the actual distance is curDistance
             // times about 1.73.
-            transform.position -= (((rotation * Vector3.one) * curDistance));
+            transform.position -= rotation * Vector3.one * curDistance;
         }
         else
         {
-            rotation = Quaternion.Euler(0, currentRotY, 0);
+            Quaternion rotation = Quaternion.Euler(0, currentRotY, 0);
 
             // Fixed view: the camera sits behind the target at a third of the follow height.
-            totalDeltaY= (settings.target.position.y + (height / 3));
-            tempPos = transform.position;
-            tempPos.y = totalDeltaY;
-            transform.position = tempPos;
-            transform.position -= (((((rotation * Vector3.left) * curDistance) * distanceModifier)));
+            Vector3 position = transform.position;
+            position.y = settings.target.position.y + height / 3;
+            transform.position = position;
+            transform.position -= rotation * Vector3.left * curDistance * distanceModifier;
         }
 
         // Looks at the target only after the position is final, so orientation matches this
