@@ -1444,11 +1444,9 @@ public class MenuMission : MonoBehaviour
 			if (adHeight > 1f)
 			{
 				adShown = true;
-				int i = 0;
-				UIWidget[] widgets = widgetsToMoveUnderAd;
-				for (int count = widgets.Length; i < count; i++)
+				for (int i = 0; i < widgetsToMoveUnderAd.Length; i++)
 				{
-					UIWidget widget = widgets[i];
+					UIWidget widget = widgetsToMoveUnderAd[i];
 					// Each widget moves down by the ad height times its own ratio. For example, a
 					// height of 100 with a ratio of 0.5 moves it 50 units. widgetMoveRatio must be
 					// at least as long as widgetsToMoveUnderAd.
@@ -1463,11 +1461,8 @@ public class MenuMission : MonoBehaviour
 	{
 		// This flag blocks Tapped even for buttons that are not in buttonsToDisable.
 		buttonsDisabled = !enable;
-		int i = 0;
-		UIButton[] buttons = buttonsToDisable;
-		for (int count = buttons.Length; i < count; i++)
+		foreach (UIButton button in buttonsToDisable)
 		{
-			UIButton button = buttons[i];
 			button.enabled = enable;
 		}
 	}
@@ -1537,11 +1532,8 @@ public class MenuMission : MonoBehaviour
 	{
 		enableButtons(false);
 		pleaseWait.SetActive(true);
-		int i = 0;
-		GameObject[] objects = objsToHideOnExit;
-		for (int count = objects.Length; i < count; i++)
+		foreach (GameObject obj in objsToHideOnExit)
 		{
-			GameObject obj = objects[i];
 			obj.SetActive(false);
 		}
 		Application.LoadLevel("MenuMapLoader");
@@ -1559,11 +1551,8 @@ public class MenuMission : MonoBehaviour
 		{
 			enableButtons(false);
 			pleaseWait.SetActive(true);
-			int j = 0;
-			GameObject[] objects = objsToHideOnExit;
-			for (int count = objects.Length; j < count; j++)
+			foreach (GameObject obj in objsToHideOnExit)
 			{
-				GameObject obj = objects[j];
 				obj.SetActive(false);
 			}
 			Application.LoadLevel("MenuMapLoader");
@@ -1654,12 +1643,10 @@ public class MenuMission : MonoBehaviour
 		{
 			destination = GetAirport(true, isSeaplane, isSeaAndLandPlane, isHelicopter);
 		}
-		string takeoffName = null;
-		string destinationName = null;
 		// Indexes below 20 name an airport and 20 and up name a seaport, matching the +20 offset
 		// in GetAirport. For example, 23 reads seaportNames[3].
-		takeoffName = ((airport < 20) ? airportNames[airport] : seaportNames[airport - 20]);
-		destinationName = ((destination < 20) ? airportNames[destination] : seaportNames[destination - 20]);
+		string takeoffName = airport < 20 ? airportNames[airport] : seaportNames[airport - 20];
+		string destinationName = destination < 20 ? airportNames[destination] : seaportNames[destination - 20];
 		// Spaces, dots and apostrophes are stripped to form the localization term, so a name
 		// containing these with spaces would map to a key such as "LocationNewYork". Renaming an
 		// entry means renaming its term too.
@@ -1724,7 +1711,7 @@ public class MenuMission : MonoBehaviour
 		planeIndexes[index] = planeIndex;
 		missionRewards[index] = reward;
 		string distanceAndCoins = string.Format(I2.Loc.LocalizationManager.GetTermTranslation("Distance"), distance);
-		distanceAndCoins = distanceAndCoins + "\n" + string.Format(I2.Loc.LocalizationManager.GetTermTranslation("Coins"), reward);
+		distanceAndCoins += "\n" + string.Format(I2.Loc.LocalizationManager.GetTermTranslation("Coins"), reward);
 		distanceAndCoinsUiLabel.text = distanceAndCoins;
 	}
 
