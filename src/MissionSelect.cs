@@ -203,11 +203,9 @@ public class MissionSelect : MonoBehaviour {
 
     public virtual int getCargo (int planeIndex)
     {
-        int cargo;
-
         // Random.Range with int bounds excludes the maximum, so the +1 makes cargoMax inclusive;
         // e.g. cargoMax 7 gives 3 to 7.
-        cargo = UnityEngine.Random.Range (cargoMax [planeIndex] / 2, cargoMax [planeIndex] + 1);
+        int cargo = UnityEngine.Random.Range (cargoMax [planeIndex] / 2, cargoMax [planeIndex] + 1);
 
         // Keeps at least one unit when cargoMax is 0 or 1.
         if (cargo < 1)
@@ -327,17 +325,15 @@ public class MissionSelect : MonoBehaviour {
         // This last inset overrides both the earlier one and the long-iPhone widening.
         border.pixelInset = new Rect (factor * 1.8f, yLocation, factor * 9.5f, planeButtonSize);
         
-        int takeoffAirport;
         // Integer Range excludes 9, so airports are 1 to 8 and airportNames needs at least 9
         // entries.
-        takeoffAirport = UnityEngine.Random.Range (1, 9);
+        int takeoffAirport = UnityEngine.Random.Range (1, 9);
 
         // When the last plane location is kept, every mission starts from the last airport.
         if (Game.lastPlaneLocation)
             takeoffAirport = Game.lastAirport;
 
-        int destinationAirport;
-        destinationAirport = UnityEngine.Random.Range (1, 9);
+        int destinationAirport = UnityEngine.Random.Range (1, 9);
         // Re-draws until the two airports differ, which is always possible with eight choices.
         while (destinationAirport == takeoffAirport)
             destinationAirport = UnityEngine.Random.Range (1, 9);

@@ -230,7 +230,7 @@ public class PlaneMovement : MonoBehaviour
 
     public virtual float getThrottle()
     {
-        float getThrottle;
+        float throttle;
         if (developmentMode)
         {
             int throttleDir = 1;
@@ -241,11 +241,11 @@ public class PlaneMovement : MonoBehaviour
             if (Input.GetKey(KeyCode.L))
                 developmentModeThrottle -= throttleDir * Time.fixedDeltaTime;
             developmentModeThrottle = Mathf.Clamp(developmentModeThrottle, -1, 1);
-            getThrottle = developmentModeThrottle;
+            throttle = developmentModeThrottle;
         }
         else
-            getThrottle = joystick1.position.y;
-        return getThrottle;
+            throttle = joystick1.position.y;
+        return throttle;
     }
 
     public virtual void fadeIn()
