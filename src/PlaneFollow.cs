@@ -63,7 +63,7 @@ public class PlaneFollow : MonoBehaviour {
         Bounds bounds = this.targetRenderer.bounds;
         // Plane indices 41 through 53 keep the camera at two thirds of the normal distance and
         // height and aim at the plane's centre.
-        if ((Settings.planeIndex > 40) && (Settings.planeIndex < 0x36))
+        if (Settings.planeIndex > 40 && Settings.planeIndex < 54)
         {
             // planeSize is filled in by CalculateDistances, so that must run before this method or
             // both values become zero.
