@@ -167,7 +167,7 @@ public class MissionSelect : MonoBehaviour {
     public virtual void OnAlertClose ()
     {
         // Walks every plane index 0 to 40, the same range createMissionButton draws from.
-        for (int i = 0; i < 41; i++) {
+        for (int i = 0; i < Locks.numPlanes; i++) {
             if (!Locks.IsLocked (i))
                 ClearLock (i);
         }
@@ -256,7 +256,7 @@ public class MissionSelect : MonoBehaviour {
         // a fixed planeIndex skips this loop and duplicates are then allowed.
         while (planeIndex == -1) {
 
-            planeIndex = UnityEngine.Random.Range (0, 41);
+            planeIndex = UnityEngine.Random.Range (0, Locks.numPlanes);
 
             if (planeIndex == 9 || planeIndex == 10) {
                 planeIndex = -1;
