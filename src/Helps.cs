@@ -203,8 +203,7 @@ public class Helps : MonoBehaviour {
 			
 			// Width over height, e.g. 2048x1536 gives 1.33 and takes the first branch, while
 			// 1920x1080 gives 1.78 and takes the second.
-			float screenRatio = (float)Screen.width;
-			screenRatio /= (float)Screen.height;
+			float screenRatio = (float)Screen.width / Screen.height;
 			if(screenRatio < 1.4f) {
 				tipDirection.pixelInset = new Rect(Screen.width * 0.132f, Screen.height * 0.59f, Screen.height * 0.2f, Screen.height * 0.2f);
 			}
